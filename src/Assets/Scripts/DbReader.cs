@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DbReader : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	
+	}
+			 
+}
