@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.IO;
 using System.Collections.Generic; 
-using SQLite4Unity3d;  
+using SQLite;  
 using System.Linq;    
 
 public class DataService {

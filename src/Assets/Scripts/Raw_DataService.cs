@@ -1,5 +1,5 @@
 using UnityEngine;
-using SQLite4Unity3d;
+using SQLite;
 
 public class ProfileDetails {
 	public ProfileDetails ()

@@ -98,7 +98,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void AppVersionPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			AppVersionPanel.transform.transform.Find ("msg").GetComponent<UILabel> ().text = "New Version \n\t\t\tAvailable";
 			AppVersionPanel.transform.transform.Find ("Yes").GetChild (1).GetComponent<UILabel> ().text = "Download";
 		} else {
@@ -113,7 +113,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void ScrollerOnlinePlayerListChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ScrollerOnlinePlayerList.transform.Find ("Heading").transform.GetChild (0).GetComponent<Text> ().text = "Number";
 			ScrollerOnlinePlayerList.transform.Find ("Heading").transform.GetChild (1).GetComponent<Text> ().text = "Rank";
 			ScrollerOnlinePlayerList.transform.Find ("Heading").transform.GetChild (2).GetComponent<Text> ().text = "Name";
@@ -130,7 +130,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void LoadingTextLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			LoadingText.transform.Find ("BottomRight").GetChild(0).GetComponent<UILabel>().text = "LOADING... ";
 		} else {
 			LoadingText.transform.Find ("BottomRight").GetChild(0).GetComponent<UILabel>().text = "KUPAKIA... ";
@@ -144,7 +144,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void FeedbackTextPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			FeedbackTextPanel.transform.Find ("Send").GetChild (1).GetComponent<UILabel> ().text = "Send Feedback";
 		} else {
 			FeedbackTextPanel.transform.Find ("Send").GetChild (1).GetComponent<UILabel> ().text = "Tuma Maoni";
@@ -156,7 +156,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void SettingPanelForLanguageChangeForStarting(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			SettingPanelForLanguage.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "Language";
 		} else {
 			SettingPanelForLanguage.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "Lugha";
@@ -170,7 +170,7 @@ public class LanguageManager : MonoBehaviour {
 
 
 	public void LandingPanelLanguageChange(){
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 
 
 
@@ -213,7 +213,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void SettingPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			SettingPanel.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "Setting";
 			SettingPanel.transform.Find ("Music").GetComponent<UILabel> ().text = "Music";
 			SettingPanel.transform.Find ("Sounds").GetComponent<UILabel> ().text = "Sounds";
@@ -240,7 +240,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void LeaderBoardPanelLanguageChange(){
 	
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			LeaderBoardPanel.transform.Find ("ScoreBoard").GetChild (0).GetComponent<UILabel> ().text = "Rank";
 			LeaderBoardPanel.transform.Find ("ScoreBoard").GetChild (1).GetComponent<UILabel> ().text = "NAME";
 			LeaderBoardPanel.transform.Find ("ScoreBoard").GetChild (2).GetComponent<UILabel> ().text = "Level";
@@ -260,7 +260,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void LoginMenuPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			LoginMenuPanel.transform.Find ("OR_Label").GetComponent<UILabel> ().text = "OR";
 			LoginMenuPanel.transform.Find ("MainLogin").GetChild (1).GetComponent<UILabel> ().text = "LOGIN";
 			LoginMenuPanel.transform.Find ("Register").GetChild (1).GetComponent<UILabel> ().text = "REGISTER";
@@ -277,7 +277,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void FeedbackPopUPPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			FeedbackPopUPPanel.transform.Find ("popupmenu").GetChild (1).GetComponent<UILabel> ().text = "FEEDBACK";
 			FeedbackPopUPPanel.transform.Find ("popupmenu").GetChild (2).GetChild (1).GetComponent<UILabel> ().text = "Via Email";
 			FeedbackPopUPPanel.transform.Find ("popupmenu").GetChild (3).GetChild (1).GetComponent<UILabel> ().text = "Rate App";
@@ -292,7 +292,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void TournamentDetailsPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			TournamentDetailsPanel.transform.Find ("Header").GetChild (0).gameObject.SetActive (true);
 			TournamentDetailsPanel.transform.Find ("Header").GetChild (1).gameObject.SetActive (false);
 			TournamentDetailsPanel.transform.Find ("Details").GetChild (0).GetComponent<UILabel> ().text = "Name:";
@@ -339,7 +339,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void TournamentLeaderBoardLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 		TournamentLeaderBoard.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "TOURNAMENT LEADERBOARD";
 		TournamentLeaderBoard.transform.Find ("ScoreBoard").GetChild (0).GetComponent<UILabel> ().text = "Rank";
 		TournamentLeaderBoard.transform.Find ("ScoreBoard").GetChild (1).GetComponent<UILabel> ().text = "Name";
@@ -363,7 +363,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void ProfilePanelLanguageChange(){
 	
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ProfilePanel.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "MY PROFILE";
 			ProfilePanel.transform.Find ("UserRank").GetComponent<UILabel> ().text = "Rank:";
 			ProfilePanel.transform.Find ("UserWins").GetComponent<UILabel> ().text = "Won:";
@@ -404,7 +404,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void RegisterPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 
 		RegisterPanel.transform.Find ("name").GetChild (1).GetComponent<UILabel> ().text = "name";
 		RegisterPanel.transform.Find ("email").GetChild (1).GetComponent<UILabel> ().text = "email";
@@ -427,7 +427,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void PurchasePanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			PurchasePanel.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text="PURCHASE";
 			PurchasePanel.transform.Find ("Coins").GetChild (0).GetComponent<UILabel> ().text="Coins :";
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (0).GetChild (0).GetComponent<UILabel> ().text="Coins";
@@ -452,7 +452,7 @@ public class LanguageManager : MonoBehaviour {
 	}
 	public void ProfilePicsPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ProfilePicsPanel.transform.Find ("HeaderBox").GetChild (0).GetComponent<UILabel> ().text = "Select  Profile  Pic";
 		} else {
 			ProfilePicsPanel.transform.Find ("HeaderBox").GetChild (0).GetComponent<UILabel> ().text = "Chagua Picha ya Wasifu";
@@ -462,7 +462,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void LoginPanelLanguageChange(){
 	
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			LoginPanel.transform.Find ("email").GetChild (1).GetComponent<UILabel> ().text = "email";
 			LoginPanel.transform.Find ("password").GetChild (1).GetComponent<UILabel> ().text = "password";
 			LoginPanel.transform.Find ("Login").GetChild (1).GetComponent<UILabel> ().text = "LOGIN";
@@ -479,7 +479,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void ChangePasswordPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ChangePasswordPanel.transform.Find ("CurrentPassword").GetChild (1).GetComponent<UILabel> ().text = "Current Password";
 			ChangePasswordPanel.transform.Find ("NewPassword").GetChild (1).GetComponent<UILabel> ().text = "New Password";
 			ChangePasswordPanel.transform.Find ("ChangeButton").GetChild (1).GetComponent<UILabel> ().text = "CHANGE";
@@ -494,7 +494,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void QuitPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			QuitPanel.transform.Find ("popupmenu").GetChild (0).GetComponent<UILabel> ().text = "Are you sure?";
 			QuitPanel.transform.Find ("popupmenu").GetChild (1).GetChild (1).GetComponent<UILabel> ().text = "Yes";
 			QuitPanel.transform.Find ("popupmenu").GetChild (2).GetChild (1).GetComponent<UILabel> ().text = "No";
@@ -520,7 +520,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void ChooseOpponentLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ChooseOpponent.transform.Find ("Header").GetChild (0).gameObject.SetActive(true);
 			ChooseOpponent.transform.Find ("Header").GetChild (1).gameObject.SetActive(false);
 
@@ -542,7 +542,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void InviteFriendPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			InviteFriendPanel.transform.Find ("Invite").GetChild (1).GetComponent<UILabel> ().text = "Invite";
 			InviteFriendPanel.transform.Find ("Name").GetChild (1).GetComponent<UILabel> ().text = "Enter name...";
 			InviteFriendPanel.transform.Find ("HeaderBox").GetChild (0).GetComponent<UILabel> ().text = "Send Invite";
@@ -561,7 +561,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void LoginPopupLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			LoginPopup.transform.Find ("popupmenu").GetChild (3).GetChild (1).GetComponent<UILabel> ().text = "Cancel";
 			LoginPopup.transform.Find ("popupmenu").GetChild (2).GetChild (1).GetComponent<UILabel> ().text = "Login";
 		} else {
@@ -576,7 +576,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void BettingPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			BettingPanel.transform.Find ("Header").GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "Play For Coins";
 			BettingPanel.transform.Find ("Coins").GetChild (0).GetComponent<UILabel> ().text = "Coins :";
 			BettingPanel.transform.Find ("Tips").GetChild (0).GetComponent<UILabel> ().text = "Select how many coins to play for";
@@ -593,7 +593,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void OnlinePlayerPanelLanguageChange(){
 	
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			OnlinePlayerPanel.transform.Find ("Header").GetChild (0).gameObject.SetActive(true);
 			OnlinePlayerPanel.transform.Find ("Header").GetChild (1).gameObject.SetActive(false);
 			OnlinePlayerPanel.transform.Find ("Invite").GetChild (1).GetComponent<UILabel> ().text="INVITE";
@@ -608,7 +608,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void SingleBtnPopUpLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			SingleBtnPopUp.transform.Find ("Okay").GetChild (1).GetComponent<UILabel> ().text = "ok";
 		} else {
 			SingleBtnPopUp.transform.Find ("Okay").GetChild (1).GetComponent<UILabel> ().text = "Sawa";
@@ -620,7 +620,7 @@ public class LanguageManager : MonoBehaviour {
 
 	public void ConnectionCheckPanelLanguageChange(){
 
-		if (Globals.language == Language.English) {
+		if (Globals.language == Globals.Language.ENGLISH) {
 			ConnectionCheck.transform.Find ("BG").Find ("Msg").GetComponent<Text> ().text="You are Offline";
 			ConnectionCheck.transform.Find ("BG").Find("Okay").GetChild(0).GetComponent<Text> ().text="Okay";
 		} else {
