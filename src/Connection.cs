@@ -270,7 +270,7 @@ public partial class Connection : MonoBehaviour
 			ISFSObject data = (SFSObject)evt.Params ["params"];
 			string dominantSuite = data.GetUtfString ("dominantSuite");
 
-			FindObjectOfType<SFSManager>().DominantSuit(dominantSuite, 0, string.Empty,string.Empty,"nobodywins");
+			FindObjectOfType<SFSManager>().DominantSuit(dominantSuite, 0, string.Empty,string.Empty,"nobodyWins");
 		} else if ((string)evt.Params["cmd"] == "userJoined") {
 
 			ISFSObject data = (SFSObject)evt.Params ["params"];

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior (DisableTestParallelization = true)]
 
@@ -19,17 +20,36 @@ public abstract class Fresh : IDisposable
 		return v is List<string> s ? new List<string> (s) : v is List<int> i ? new List<int> (i) : v;
 	}
 
+	readonly StringWriter log = new StringWriter ();
+	readonly TextWriter console = Console.Out;
+
 	protected Fresh ()
 	{
+		Console.SetOut (log);
 		Engine.Reset ();
-		foreach (KeyValuePair<FieldInfo, object> f in start) f.Key.SetValue (null, Copy (f.Value));
+		ResetGlobals ();
 		Application.persistentDataPath = folder;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Directory.CreateDirectory (folder);
 	}
 
+	protected static void ResetGlobals ()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in start) f.Key.SetValue (null, Copy (f.Value));
+	}
+
+	/// <summary>What the game logged since the last call.</summary>
+	protected string Log ()
+	{
+		string text = log.ToString ();
+		log.GetStringBuilder ().Clear ();
+		return text;
+	}
+
 	public void Dispose ()
 	{
+		Console.SetOut (console);
+		Assert.Empty (Engine.errors);
 		Engine.Reset ();
 		Directory.Delete (folder, true);
 	}

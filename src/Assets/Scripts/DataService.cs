@@ -37,22 +37,22 @@ public class DataService {
 
 	public List<UserDetails> getAllRecords(){  
 		//Query returns all the records from the UserDetails table;  
-		return _connection.Table<UserDetails> ().Select (obj => new UserDetails (obj.Email, obj.UserName, obj.IsLoggedIn, obj.AccessToken, obj.DeviceToken, obj.UserId, obj.Music, obj.Sound)).ToList ();
+		return _connection.Table<UserDetails> ().ToList ();
 	} 
 
 	public List<ProfileDetails> getProfileDetails(){ 
 		//Query returns all the records from the ProfileDetails table;  
-		return _connection.Table<ProfileDetails> ().Select (obj => new ProfileDetails (obj.CoinsCount, obj.PointsCount, obj.ProfilePic, obj.Rank, obj.Wins, obj.Loses, obj.Draws, obj.TournamentWins)).ToList (); 
+		return _connection.Table<ProfileDetails> ().ToList (); 
 	}
 
 	public List<TournamentDetails> getTournamentDetails(){ 
 		//Query returns all the records from the TournamentDetails table;  
-		return _connection.Table<TournamentDetails> ().Select (obj => new TournamentDetails (obj.TournamentId, obj.TournamentName, obj.IsRegister, obj.TournamentWin, obj.TournamentLose, obj.TournamentDraw, obj.TournamentPoints, obj.TournamentStartDate, obj.TournamentEndDate, obj.TournamentStatus, obj.Sponser_Logo, obj.Gift_Image, obj.Gift_Name)).ToList ();
+		return _connection.Table<TournamentDetails> ().ToList ();
 	}
 		
 	//Insert - registration & login 
 	public void updateIsFirstTime(string email, string userName, bool isLoggedin, string acessToken, int userId, bool music, bool sound){
-		 List<UserDetails> user = _connection.Table<UserDetails>().Select(obj => new UserDetails(obj.Email, obj.UserName, obj.IsLoggedIn, obj.AccessToken, obj.DeviceToken, obj.UserId, obj.Music, obj.Sound)).ToList();   
+		 List<UserDetails> user = _connection.Table<UserDetails>().ToList ();   
 
 		//Update - When new login/Registration after logout/signout  
 
@@ -71,7 +71,7 @@ public class DataService {
 
 	//In Login Screen - After login with email/phone/facebook update the device token   
 	public void UpdateDeviceToken(string value){
-		List<UserDetails> user = _connection.Table<UserDetails>().Select(obj => new UserDetails(obj.Email, obj.UserName, obj.IsLoggedIn, obj.AccessToken, obj.DeviceToken, obj.UserId, obj.Music, obj.Sound)).ToList(); 
+		List<UserDetails> user = _connection.Table<UserDetails>().ToList (); 
 
 		user[0].DeviceToken = value; 
 
@@ -82,7 +82,7 @@ public class DataService {
 	}
 
 	public void UpdateTournamentDetailsIsDB(string fieldName){   
-		List<TournamentDetails> value = _connection.Table<TournamentDetails> ().Select (obj => new TournamentDetails (obj.TournamentId, obj.TournamentName, obj.IsRegister, obj.TournamentWin, obj.TournamentLose, obj.TournamentDraw, obj.TournamentPoints, obj.TournamentStartDate, obj.TournamentEndDate, obj.TournamentStatus, obj.Sponser_Logo, obj.Gift_Image, obj.Gift_Name)).ToList (); 
+		List<TournamentDetails> value = _connection.Table<TournamentDetails> ().ToList (); 
 
 
 		switch(fieldName){   
@@ -141,7 +141,7 @@ public class DataService {
 
 	//Update in profile & home screen - While getting profiles from API
 	public void UpdateInProfileDetials(string fieldName){ 
-		List<ProfileDetails> value = _connection.Table<ProfileDetails>().Select(obj => new ProfileDetails (obj.CoinsCount, obj.PointsCount, obj.ProfilePic, obj.Rank, obj.Wins, obj.Loses, obj.Draws, obj.TournamentWins)).ToList();
+		List<ProfileDetails> value = _connection.Table<ProfileDetails>().ToList ();
 
 		switch(fieldName){
 			case "coins":

@@ -68,6 +68,8 @@ public class Db_Manager : MonoBehaviour
 
 			Globals.acessToken = string.Empty;
 			Globals.userID = 0;  
+			Globals.musicState = user [0].Music;
+			Globals.soundState = user [0].Sound;
 			
 
 			//Getting Profile details
