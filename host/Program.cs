@@ -14,12 +14,24 @@ public static class Host
 
 	public const string Help = "commands: tap <button name or path> | touch <path of an object in the scene> | type <path of an input> <text> | wait <seconds> | network off|on | show | quit";
 
-	/// <summary>Starts the game with its device files in the given folder: MenuScene, one frame.</summary>
+	/// <summary>The game's servers, stand-ins in this process.</summary>
+	public static WebApi Web;
+	public static SmartFoxServer Sfs;
+
+	/// <summary>Starts the game with its device files in the given folder: MenuScene, one frame. The servers are made once.</summary>
 	public static void Start (string dataFolder)
 	{
 		Directory.CreateDirectory (dataFolder);
 		Application.persistentDataPath = dataFolder;
-		Scenes.Register ();
+		if (Web == null) {
+			Web = new WebApi ();
+			Sfs = new SmartFoxServer ();
+		}
+		WWW.Serve ("gameserver.example", Web.Handle);
+		// a setting points the game's SmartFoxServer address at this machine, where the stand-in listens
+		string sfsHost = Environment.GetEnvironmentVariable ("CARDGAME_SFS_HOST") ?? "127.0.0.1";
+		Sfs2X.SmartFox.Listen (sfsHost, 9933, Sfs);
+		Scenes.Register (sfsHost);
 		Engine.LoadScene ("MenuScene");
 		Engine.Step (Frame);
 	}

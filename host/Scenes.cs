@@ -71,13 +71,13 @@ public static class Scenes
 		"TournamentLeaderBoard=TournamentLeaderboardPanel", "ScrollerOnlinePlayerList=UIOnlinePlayer", "AppVersionPanel=VersionControlPopUp",
 	};
 
-	public static void Register ()
+	public static void Register (string sfsHost)
 	{
 		Engine.RegisterScene ("MenuScene", BuildMenu);
 		Engine.RegisterScene ("GameScene", BuildGame);
 		GameObject connection = Resources.Prefab ("Connection/Connection");
 		connection.tag = "Connection";
-		connection.AddComponent<Connection> ();
+		Set (connection.AddComponent<Connection> (), "serverName", sfsHost);
 		connection.AddComponent<SFSManager> ();
 	}
 

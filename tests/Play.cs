@@ -6,12 +6,15 @@ public abstract class Play : Fresh
 {
 	protected Play ()
 	{
+		Host.Web = null;
+		Connection.smartFox = null;
 		Host.Start (folder);
 	}
 
 	protected void Restart ()
 	{
 		Engine.Reset ();
+		Connection.smartFox = null;
 		ResetGlobals ();
 		Host.Start (folder);
 	}
