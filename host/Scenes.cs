@@ -242,6 +242,8 @@ public static class Scenes
 		handler.sendButton.gameObject.AddComponent<ButtonClicked> ().buttonNameC = "sendcard";
 		handler.skipButton = handler.Popup.transform.Find ("Skip").gameObject.AddComponent<UIButton> ();
 		handler.skipButton.gameObject.AddComponent<ButtonClicked> ().buttonNameC = "Skip";
+		handler.sendButton.gameObject.SetActive (false);
+		handler.skipButton.gameObject.SetActive (false);
 		handler.SelectPopUp.transform.Find ("Timer").gameObject.SetActive (false);
 		handler.spriteGreen = new Sprite ();
 		Buttons (ui, new[] {

@@ -6,32 +6,6 @@ using Xunit;
 // The menu with the game's servers: accounts, profile, leaderboards, tournament, feedback, version.
 public class AccountTests : Play
 {
-	/// <summary>Registers through the menu; the password that the mail would carry.</summary>
-	protected string Register (string name, string email)
-	{
-		Wait (1);
-		Tap ("Register");
-		Do ("type RegisterPanel/name " + name);
-		Do ("type RegisterPanel/email " + email);
-		Tap ("RegisterCheckBoxOff", "SubRegister");
-		Wait (4);
-		return Regex.Match (Log (), "your password is (\\w+)").Groups [1].Value;
-	}
-
-	protected void Login (string email, string password)
-	{
-		Do ("type loginPanel/email " + email);
-		Do ("type loginPanel/password " + password);
-		Tap ("Login");
-		Wait (3.2f);
-	}
-
-	protected void Account (string name = "alice")
-	{
-		string password = Register (name, name + "@example.com");
-		Login (name + "@example.com", password);
-	}
-
 	[Fact]
 	public void RegisterChecksTheFieldsThenCreatesTheAccount ()
 	{

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,32 @@ public abstract class Play : Fresh
 	{
 		string screen = Screen;
 		foreach (string t in texts) Assert.DoesNotContain (t, screen);
+	}
+
+	/// <summary>Registers through the menu; the password that the mail would carry.</summary>
+	protected string Register (string name, string email)
+	{
+		Wait (1);
+		Tap ("Register");
+		Do ("type RegisterPanel/name " + name);
+		Do ("type RegisterPanel/email " + email);
+		Tap ("RegisterCheckBoxOff", "SubRegister");
+		Wait (4);
+		return Regex.Match (Log (), "your password is (\\w+)").Groups [1].Value;
+	}
+
+	protected void Login (string email, string password)
+	{
+		Do ("type loginPanel/email " + email);
+		Do ("type loginPanel/password " + password);
+		Tap ("Login");
+		Wait (3.2f);
+	}
+
+	protected void Account (string name = "alice")
+	{
+		string password = Register (name, name + "@example.com");
+		Login (name + "@example.com", password);
 	}
 
 	/// <summary>The landing page of a guest.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for Unity's WWW and WWWForm (not Unity's code). Android's rule for the app's own files:
 // jar:file://<dataPath>!/assets/<name> reads <dataPath>/StreamingAssets/<name>. An http address whose
-// host a stand-in server registered goes to that server in-process; it is answered at once.
+// host a stand-in server registered goes to that server in-process; its answer is there at the next frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,7 +45,9 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public string text { get; private set; } = string.Empty;
 		public byte[] bytes { get; private set; } = new byte[0];
-		public bool isDone { get { return true; } }
+		readonly int readyFrame;
+
+		public bool isDone { get { return Time.frameCount >= readyFrame; } }
 		public Texture2D texture { get { return new Texture2D (1, 1); } }
 
 		public WWW (string url) : this (url, (byte[])null, null)
@@ -65,6 +67,7 @@ namespace UnityEngine
 				else error = "file not found: " + file;
 				return;
 			}
+			readyFrame = Time.frameCount + 1;
 			Uri uri = new Uri (url);
 			if (Application.internetReachability == NetworkReachability.NotReachable) {
 				error = "Network is unreachable";
