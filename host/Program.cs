@@ -70,7 +70,7 @@ public static class Host
 			return string.Empty;
 		case "touch":
 			Engine.Step (Frame);
-			GameObject thing = Active (arg).FirstOrDefault (g => Has<Collider2D> (g) != null);
+			GameObject thing = Active (arg).FirstOrDefault (g => Has<Collider2D> (g) != null && Has<Collider2D> (g).enabled);
 			if (thing == null) return "nothing to touch at " + arg;
 			Input.Tap (thing.transform.position);
 			Engine.Step (Frame);
@@ -113,7 +113,7 @@ public static class Host
 			if (sprite != null && sprite.spriteName != string.Empty) shown.Add ("sprite " + sprite.spriteName);
 			if (Has<ButtonClicked> (g) != null) shown.Add ("[" + Has<ButtonClicked> (g).buttonNameC + "]");
 			else if (Has<Button> (g) != null) shown.Add ("[button]");
-			if (Has<Collider2D> (g) != null && Has<Collider2D> (g).enabled) shown.Add ("(touch)");
+			if (Has<Collider2D> (g) != null && Has<SpriteRenderer> (g) != null) shown.Add (Has<Collider2D> (g).enabled ? "(touch)" : "(card)");
 			if (shown.Count > 0) screen.AppendLine (PathOf (g) + ": " + string.Join (" ", shown));
 		}
 		return screen.ToString ();

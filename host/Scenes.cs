@@ -274,6 +274,7 @@ public static class Scenes
 			handler.playersPositions [i] = Make ("PlayerPosition_" + i, null, ui);
 			handler.playersPositions [i].transform.position = new Vector3 (0, i == 0 ? -3 : 3, 0);
 			handler.players [i].transform.Find ("Score").gameObject.AddComponent<UILabel> ().text = "0";
+			handler.players [i].transform.Find ("ChanceRing").gameObject.AddComponent<UISprite> ().spriteName = "ChanceRing";
 			handler.players [i].transform.Find ("ChanceRing").gameObject.SetActive (false);
 			handler.players [i].transform.Find ("PlayerTimer").gameObject.SetActive (false);
 			handler.players [i].SetActive (false);
