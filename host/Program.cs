@@ -101,7 +101,7 @@ public static class Host
 	public static string Show ()
 	{
 		StringBuilder screen = new StringBuilder ();
-		foreach (GameObject g in Engine.Objects.Where (g => g.transform.parent == null).SelectMany (Tree).Where (g => g.activeInHierarchy)) {
+		foreach (GameObject g in Engine.Objects.Where (g => g.transform.parent == null).SelectMany (Tree).Where (g => g.activeInHierarchy && g.transform.localScale.x != 0)) {
 			List<string> shown = new List<string> ();
 			UILabel label = Has<UILabel> (g);
 			if (label != null && label.enabled && label.text != string.Empty) shown.Add ("\"" + label.text.Replace ("\n", "\\n") + "\"");

@@ -213,8 +213,8 @@ public static class Scenes
 	{
 		Common ();
 		Make ("UICamera", "UICamera");
-		Make ("DominantCardBack", "DominantCardBack").AddComponent<SpriteRenderer> ();
-		Make ("DeckCardBack", "DeckCardBack").AddComponent<SpriteRenderer> ();
+		Make ("DominantCardBack", "DominantCardBack").AddComponent<SpriteRenderer> ().transform.position = new Vector3 (4, 0, 0);
+		Make ("DeckCardBack", "DeckCardBack").AddComponent<SpriteRenderer> ().transform.position = new Vector3 (4.2f, 0, 0);
 		Transform ui = Make ("UI Root").transform;
 
 		GameObject game = Make ("GameHandler");
@@ -263,7 +263,7 @@ public static class Scenes
 			Set (handler, "FooterPanel" + suffix, t.Find ("GameRulesSlides/Footer").gameObject);
 		}
 		GameObject banner = handler.SponsorAdPanel.transform.Find ("AdBanner").gameObject;
-		banner.AddComponent<SpriteRenderer> ();
+		banner.AddComponent<SpriteRenderer> ().sortingOrder = 100;
 		banner.AddComponent<BoxCollider2D> ();
 		banner.AddComponent<SponsorAd> ();
 

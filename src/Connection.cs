@@ -292,7 +292,9 @@ public partial class Connection : MonoBehaviour
 				FindObjectOfType<MenuScreenHandlerscene2>().ShowChoosePanel(dataShow);
 
 				Debug.Log ("userjoined in sfs event" + playerObj.GetUtfString ("playerName"));
-				Globals.playersId.Add (playerObj.GetInt ("userId"));
+				if (!Globals.playersId.Contains (playerObj.GetInt ("userId"))) {
+					Globals.playersId.Add (playerObj.GetInt ("userId"));
+				}
 			}
 			if (totalPlayer == 1) {
 				StartCounter ();

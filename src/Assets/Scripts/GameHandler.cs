@@ -83,10 +83,10 @@ public class GameHandler : MonoBehaviour
 		LayOutCards ();
 	}
 
-	public void AddPlayerCard (string cardName)
+	public void AddPlayerCard (string cardName, bool playable)
 	{
 		GameObject card = MakeCard (cardName, Scene.GameScreen.transform, "PlayerCards");
-		card.GetComponent<BoxCollider2D> ().enabled = Globals.IsGameStarted;
+		card.GetComponent<BoxCollider2D> ().enabled = playable;
 		playerCards.Add (card);
 		LayOutCards ();
 	}
@@ -97,7 +97,7 @@ public class GameHandler : MonoBehaviour
 		Scene.GameScreen.gameObject.SetActive (true);
 		Scene.ChoosePanel.SetActive (false);
 		foreach (string cardName in cardValues) {
-			AddPlayerCard (cardName);
+			AddPlayerCard (cardName, false);
 			AddOtherPlayerCard ();
 		}
 		TakeFromDeck (cardValues.Length * 2);
@@ -321,7 +321,7 @@ public class GameHandler : MonoBehaviour
 	//a card from the deck for the player, and one for the other player
 	public void GenerateNextNewCard (string cardName)
 	{
-		AddPlayerCard (cardName);
+		AddPlayerCard (cardName, true);
 		AddOtherPlayerCard ();
 		TakeFromDeck (2);
 		CheckChance ();
