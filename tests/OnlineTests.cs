@@ -134,6 +134,40 @@ public class OnlineTests : Play
 	}
 
 	[Fact]
+	public void FullMatchEndsWhenTheCardsRunOutAndIsRecorded ()
+	{
+		Match ();
+		Started ();
+		string[] rest = (from suit in new[] { "CLUBS", "DIAMONDS", "HEARTS", "SPADES" }
+			from rank in new[] { "ACE", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "JACK", "QUEEN", "KING" }
+			select rank + "OF" + suit).Except (new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES", "SIXOFDIAMONDS" }).ToArray ();
+		// alice draws the dominant card last
+		var aliceCards = new System.Collections.Generic.Queue<string> (rest.Take (14).Concat (new[] { "ACEOFHEARTS" }));
+		var bobbyCards = new System.Collections.Generic.Queue<string> (rest.Skip (14));
+		for (int trick = 0; trick < 18; trick++) {
+			bool aliceLeads = Globals.yourChance;
+			if (!aliceLeads) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", bobbyCards.Dequeue ());
+			Do ("touch " + Screen.Split ('\n').First (l => l.Contains ("GameScreen/") && l.Contains ("(touch)")).Split (':') [0]);
+			Wait (0.2f);
+			if (aliceLeads) {
+				Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", bobbyCards.Dequeue ());
+				Bobby ("CalculateScore");
+			}
+			Wait (1);
+			if (trick < 15) Server ("singleCard", "cardValue", aliceCards.Dequeue ());
+		}
+		Wait (2);
+		Assert.Equal (120, Globals.myGameScore + Globals.otherPlayerScore);
+		Assert.NotNull (Sent ("game_over"));
+		Shows ("GameOverPanel/Txt: \"You");
+		WebApi.Account alice = Host.Web.accounts [0];
+		Assert.Equal (Globals.myGameScore, alice.points);
+		Assert.Equal (Globals.myGameScore > 60 ? 1 : 0, alice.win);
+		Assert.Equal (Globals.myGameScore < 60 ? 1 : 0, alice.lose);
+		bobby.Disconnect ();
+	}
+
+	[Fact]
 	public void LostOrNobodysBidStillGivesTheDominantSuit ()
 	{
 		Match ();
