@@ -220,6 +220,7 @@ public class OnlineTests : Play
 		Server ("winnerResonse", "winner_id", BobbyId);
 		Shows ("GameOverPanel/Txt: \"You lost ! \\n your score: 0\"");
 		Assert.Equal (1, Host.Web.accounts [0].lose);
+		bobby.Disconnect ();
 		Tap ("Menu");
 		Wait (1);
 		Match ();
@@ -228,6 +229,7 @@ public class OnlineTests : Play
 		Wait (2);
 		Shows ("GameOverPanel/Txt: \"You Won ! \\n your score : 0\"");
 		Assert.Equal (2, Host.Web.accounts [0].win);
+		bobby.Disconnect ();
 		Tap ("Menu");
 		Wait (1);
 		Match ();
@@ -304,6 +306,7 @@ public class OnlineTests : Play
 		Log ();
 		Do ("touch AdBanner");
 		Assert.Contains ("OpenURL: http://sponsor.example/", Log ());
+		bobby.Disconnect ();
 		Tap ("BackFromAd", "Menu");
 		Wait (1);
 		Match (true);
