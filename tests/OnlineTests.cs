@@ -133,15 +133,12 @@ public class OnlineTests : Play
 		bobby.Disconnect ();
 	}
 
-	[Fact]
-	public void FullMatchEndsWhenTheCardsRunOutAndIsRecorded ()
+	/// <summary>All 36 cards played: alice's 18 and bobby's 18, the dominant Ace of hearts drawn last by alice.</summary>
+	void PlayToTheEnd ()
 	{
-		Match ();
-		Started ();
 		string[] rest = (from suit in new[] { "CLUBS", "DIAMONDS", "HEARTS", "SPADES" }
 			from rank in new[] { "ACE", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "JACK", "QUEEN", "KING" }
 			select rank + "OF" + suit).Except (new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES", "SIXOFDIAMONDS" }).ToArray ();
-		// alice draws the dominant card last
 		var aliceCards = new System.Collections.Generic.Queue<string> (rest.Take (14).Concat (new[] { "ACEOFHEARTS" }));
 		var bobbyCards = new System.Collections.Generic.Queue<string> (rest.Skip (14));
 		for (int trick = 0; trick < 18; trick++) {
@@ -159,11 +156,40 @@ public class OnlineTests : Play
 		Wait (2);
 		Assert.Equal (120, Globals.myGameScore + Globals.otherPlayerScore);
 		Assert.NotNull (Sent ("game_over"));
-		Shows ("GameOverPanel/Txt: \"You");
+	}
+
+	[Fact]
+	public void FullMatchEndsWhenTheCardsRunOutAndIsRecorded ()
+	{
+		Match ();
+		Started ();
+		PlayToTheEnd ();
+		Shows ("GameOverPanel/Txt: \"You", "[Menu]");
+		DoesNotShow ("[PlayAgain]");
 		WebApi.Account alice = Host.Web.accounts [0];
 		Assert.Equal (Globals.myGameScore, alice.points);
 		Assert.Equal (Globals.myGameScore > 60 ? 1 : 0, alice.win);
 		Assert.Equal (Globals.myGameScore < 60 ? 1 : 0, alice.lose);
+		bobby.Disconnect ();
+	}
+
+	[Fact]
+	public void TournamentMatchesFollowInTheSameRoom ()
+	{
+		Match (true);
+		Started ();
+		PlayToTheEnd ();
+		int points = Globals.myGameScore;
+		Assert.Equal (points, Host.Web.standings [1].points);
+		Assert.Equal (1, Host.Web.standings [1].win + Host.Web.standings [1].lose + Host.Web.standings [1].draw);
+		Shows ("TimerText: \"Next game will start in");
+		Wait (12);
+		Assert.NotNull (Sent ("restartResponse"));
+		Assert.True (Host.Sfs.IsInRoom ("alice"));
+		Shows ("Player_0/Score: \"0\"", "DeckCount: \"36\"");
+		DoesNotShow ("(Clone)", "GameOverPanel");
+		Started ();
+		Shows ("MessageLabel: \"Game Start\"", "DeckCount: \"30\"");
 		bobby.Disconnect ();
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 using System.Collections.Generic;
 
 /* Runs the cards on the table of GameScene: the hands, the bid for the dominant suit, the tricks and the end of a match.
@@ -63,7 +62,7 @@ public class GameHandler : MonoBehaviour
 		}
 	}
 
-	//one card from the deck for each player
+	//cards taken from the deck, down to the dominant card under it
 	void TakeFromDeck (int count)
 	{
 		for (int i = 0; i < count && cardsInDeck > 0; i++) {
@@ -73,7 +72,7 @@ public class GameHandler : MonoBehaviour
 		SetCardsWhenLow ();
 	}
 
-	public void AddOtherPlayerCard ()
+	void AddOtherPlayerCard ()
 	{
 		GameObject back = Instantiate (Resources.Load ("Prefab/CardBack"), Vector3.zero, Quaternion.identity) as GameObject;
 		back.transform.parent = Scene.GameScreen.transform;
@@ -83,7 +82,7 @@ public class GameHandler : MonoBehaviour
 		LayOutCards ();
 	}
 
-	public void AddPlayerCard (string cardName, bool playable)
+	void AddPlayerCard (string cardName, bool playable)
 	{
 		GameObject card = MakeCard (cardName, Scene.GameScreen.transform, "PlayerCards");
 		card.GetComponent<BoxCollider2D> ().enabled = playable;
@@ -371,8 +370,15 @@ public class GameHandler : MonoBehaviour
 			FindObjectOfType<SFSManager> ().GameOver ();
 		}
 		UpdateScoreToDb (result);
-		Scene.ShowGameOver (msg, false);
+		//a tournament goes on in the same room until two losses in a row
+		bool nextMatch = Globals.GameType == Globals.Tournament && Globals.continuesLose < 2;
+		Scene.ShowGameOver (msg, nextMatch);
 		Scene.ManageSoudInGameScene ("GameOver");
+		if (nextMatch) {
+			Scene.PlayAgainStart ();
+		} else if (!IsAI) {
+			Scene.ButtonEnabledAndDisabled ("Menu", "PlayAgain", true);
+		}
 		if (Globals.GameType == Globals.Tournament) {
 			Scene.ShowSponsorAdNow ();
 		}
