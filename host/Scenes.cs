@@ -126,9 +126,9 @@ public static class Scenes
 
 		MenuScreenHandler handler = Make ("MenuScreenHandler").AddComponent<MenuScreenHandler> ();
 		foreach (FieldInfo f in typeof (MenuScreenHandler).GetFields ().Where (f => f.FieldType == typeof (GameObject))) {
-			string part = menuParts.FirstOrDefault (p => p.StartsWith (f.Name + "="));
-			GameObject g = ui.Find (part == null ? f.Name : part.Split ('=') [1]).gameObject;
-			if (part == null) g.SetActive (false);
+			string path = Mapped (menuParts, f.Name);
+			GameObject g = ui.Find (path).gameObject;
+			if (path == f.Name) g.SetActive (false);
 			f.SetValue (handler, g);
 		}
 		Buttons (ui, menuButtons);
@@ -157,8 +157,7 @@ public static class Scenes
 
 		LanguageManager language = handler.gameObject.AddComponent<LanguageManager> ();
 		foreach (FieldInfo f in typeof (LanguageManager).GetFields ().Where (f => f.FieldType == typeof (GameObject))) {
-			string alias = languagePanels.FirstOrDefault (p => p.StartsWith (f.Name + "="));
-			f.SetValue (language, Field (handler, alias == null ? f.Name : alias.Split ('=') [1]));
+			f.SetValue (language, Field (handler, Mapped (languagePanels, f.Name)));
 		}
 
 		// the list of players online: a row that InvitedOnlinePlayer copies, and where the rows go
@@ -195,6 +194,13 @@ public static class Scenes
 		tutorial.Find ("GameRulesSlides/Footer/Pages/PageCount").gameObject.AddComponent<UILabel> ().text = "1";
 		tutorial.Find ("GameRulesSlides/CardValues").gameObject.SetActive (false);
 		tutorial.Find ("TutorialSlide").gameObject.SetActive (false);
+	}
+
+	// what a name=value table gives for a name; else the name
+	static string Mapped (string[] table, string name)
+	{
+		string entry = table.FirstOrDefault (p => p.StartsWith (name + "="));
+		return entry == null ? name : entry.Split ('=') [1];
 	}
 
 	static object Field (object target, string name)
