@@ -9,8 +9,6 @@ namespace UnityEngine.Purchasing
 	public enum ProductType
 	{
 		Consumable,
-		NonConsumable,
-		Subscription,
 	}
 
 	public enum PurchaseProcessingResult

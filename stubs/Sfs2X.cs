@@ -35,11 +35,6 @@ namespace Sfs2X
 			servers [host + ":" + port] = s;
 		}
 
-		public static void StopListening ()
-		{
-			servers.Clear ();
-		}
-
 		public SmartFox (bool debug = false)
 		{
 		}
@@ -155,7 +150,6 @@ namespace Sfs2X.Entities.Data
 {
 	public interface ISFSObject
 	{
-		bool ContainsKey (string key);
 		int GetInt (string key);
 		bool GetBool (string key);
 		string GetUtfString (string key);
@@ -178,7 +172,6 @@ namespace Sfs2X.Entities.Data
 			return data.TryGetValue (key, out object v) && v is T t ? t : default (T);
 		}
 
-		public bool ContainsKey (string key) { return data.ContainsKey (key); }
 		public int GetInt (string key) { return Get<int> (key); }
 		public bool GetBool (string key) { return Get<bool> (key); }
 		public string GetUtfString (string key) { return Get<string> (key); }

@@ -7,8 +7,6 @@ public class iTween
 	public enum EaseType
 	{
 		linear,
-		easeInOutSine,
-		easeOutBack,
 	}
 
 	public static Hashtable Hash (params object[] args)

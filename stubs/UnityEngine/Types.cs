@@ -165,11 +165,6 @@ namespace UnityEngine
 		{
 			Console.WriteLine (message);
 		}
-
-		public static void LogError (object message)
-		{
-			Console.WriteLine ("Error: " + message);
-		}
 	}
 
 	public static class Time
