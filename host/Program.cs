@@ -12,19 +12,20 @@ public static class Host
 {
 	public const float Frame = 0.1f;
 
-	public const string Help = "commands: tap <button name or path> | touch <path of an object in the scene> | type <path of an input> <text> | wait <seconds> | network off|on | show | quit";
+	public const string Help = "commands: tap <button name or path> | touch <path of an object in the scene> | type <path of an input or SelectedBet> <text> | wait <seconds> | network off|on | show | quit";
 
 	/// <summary>The game's servers, stand-ins in this process.</summary>
 	public static WebApi Web;
 	public static SmartFoxServer Sfs;
 
-	/// <summary>Starts the game with its device files in the given folder: MenuScene, one frame. The servers are made once.</summary>
-	public static void Start (string dataFolder)
+	/// <summary>Starts the game with its device files in the given folder: MenuScene, one frame. The servers are made once,
+	/// the web API's from what the server file holds.</summary>
+	public static void Start (string dataFolder, string serverFile)
 	{
 		Directory.CreateDirectory (dataFolder);
 		Application.persistentDataPath = dataFolder;
 		if (Web == null) {
-			Web = new WebApi ();
+			Web = WebApi.Open (serverFile);
 			Sfs = new SmartFoxServer ();
 		}
 		WWW.Serve ("gameserver.example", Web.Handle);
@@ -77,9 +78,12 @@ public static class Host
 			return string.Empty;
 		case "type":
 			string[] parts = arg.Split (' ', 2);
-			GameObject input = Active (parts [0]).FirstOrDefault (g => Has<UIInput> (g) != null);
+			// an input, or the bet that the bet selector shows
+			GameObject input = Active (parts [0]).FirstOrDefault (g => Has<UIInput> (g) != null || PathOf (g).EndsWith ("PlaceBetPanel/SelectedBet"));
 			if (input == null) return "no input " + parts [0] + " on the screen";
-			Has<UIInput> (input).value = parts.Length > 1 ? parts [1] : string.Empty;
+			string typed = parts.Length > 1 ? parts [1] : string.Empty;
+			if (Has<UIInput> (input) != null) Has<UIInput> (input).value = typed;
+			else Has<UILabel> (input).text = typed;
 			return string.Empty;
 		case "wait":
 			float seconds;
@@ -113,6 +117,7 @@ public static class Host
 			if (sprite != null && sprite.spriteName != string.Empty) shown.Add ("sprite " + sprite.spriteName);
 			if (Has<ButtonClicked> (g) != null) shown.Add ("[" + Has<ButtonClicked> (g).buttonNameC + "]");
 			else if (Has<Button> (g) != null) shown.Add ("[button]");
+			if (Has<SpriteRenderer> (g) != null && Has<SpriteRenderer> (g).sprite != null) shown.Add ("picture");
 			if (Has<Collider2D> (g) != null && Has<SpriteRenderer> (g) != null) shown.Add (Has<Collider2D> (g).enabled ? "(touch)" : "(card)");
 			if (shown.Count > 0) screen.AppendLine (PathOf (g) + ": " + string.Join (" ", shown));
 		}
@@ -127,8 +132,9 @@ public static class Host
 	public static void Main (string[] args)
 	{
 		string data = Environment.GetEnvironmentVariable ("CARDGAME_DATA") ?? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), ".cardgame");
-		Console.WriteLine ("device files: " + data);
-		Start (data);
+		string server = Environment.GetEnvironmentVariable ("CARDGAME_SERVER") ?? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), ".cardgame-server.json");
+		Console.WriteLine ("device files: " + data + ", web API server's file: " + server);
+		Start (data, server);
 		Console.WriteLine (Help);
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {

@@ -49,7 +49,7 @@ public static class Scenes
 
 	static readonly string[] tutorialButtons = {
 		"GameRulesSlides/Details=-", "GameRulesSlides/Footer/Left=LeftClick", "GameRulesSlides/Footer/Right=RightClick",
-		"GameRulesSlides/CardValuesBtn", "CardValues/CardValuesBackBtn", "SkipBtn", "TutorialToggle", "GameRulesToggle",
+		"GameRulesSlides/CardValuesBtn", "GameRulesSlides/CardValues/CardValuesBackBtn", "SkipBtn", "TutorialToggle", "GameRulesToggle",
 	};
 
 	// The menu handler's fields that are parts of a panel, not panels of their own.
@@ -124,6 +124,9 @@ public static class Scenes
 		Make ("SceneFade").AddComponent<SceneFade> ().fadeTexture = new Texture2D (1, 1);
 		Transform ui = Make ("UI Root").transform;
 
+		// the tournament's details in the order that LanguageManager labels them by index
+		foreach (string detail in new[] { "Name", "StartDate", "EndDate", "WinnerGiftLink", "Reward", "Register", "CheckBoxOff", "CheckBoxOn" })
+			ui.Find ("TournamentDetailsPanel/Details/" + detail);
 		MenuScreenHandler handler = Make ("MenuScreenHandler").AddComponent<MenuScreenHandler> ();
 		foreach (FieldInfo f in typeof (MenuScreenHandler).GetFields ().Where (f => f.FieldType == typeof (GameObject))) {
 			string path = Mapped (menuParts, f.Name);

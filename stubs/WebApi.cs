@@ -1,10 +1,13 @@
-// Stand-in for the game's web API server (not rebuilt; in-process, state in memory). It answers the
+// Stand-in for the game's web API server (not rebuilt; in-process). It answers the
 // APIs that APIManager posts to, from the form fields sent and the users it holds, in the shape the
 // client parses: {"status":"success"|"failure","message":...,"data":{...}}. Calls that the client
-// sends with its Authorization header need the token that login gave, else HTTP 401.
+// sends with its Authorization header need the token that login gave, else HTTP 401; its pictures
+// need none. What it holds (its public fields) is kept in a JSON file that several starts share.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 
 public class WebApi
@@ -29,18 +32,50 @@ public class WebApi
 		public string sender, receiver, status = string.Empty;
 	}
 
-	public readonly List<Account> accounts = new List<Account> ();
-	public readonly List<Invitation> invitations = new List<Invitation> ();
-	public readonly List<string> feedback = new List<string> ();
-	public readonly Dictionary<int, Standing> standings = new Dictionary<int, Standing> ();
+	public List<Account> accounts = new List<Account> ();
+	public List<Invitation> invitations = new List<Invitation> ();
+	public List<string> feedback = new List<string> ();
+	public Dictionary<int, Standing> standings = new Dictionary<int, Standing> ();
 	public int newAccountCoins = 500;
 	public string version = "1.0";
-	// the one tournament: 0 not started, 1 running, 2 ended
-	public int tournamentId = 1, tournamentStatus;
-	public string tournamentName = "Weekend Cup", startDate = "2026-12-01", endDate = "2026-12-31", gift = "Gold Trophy";
+	// the one tournament, by default from a week after the server was made, for a week
+	public int tournamentId = 1;
+	public string tournamentName = "Weekend Cup", startDate = DateTime.Today.AddDays (7).ToString ("yyyy-MM-dd"), endDate = DateTime.Today.AddDays (14).ToString ("yyyy-MM-dd"), gift = "Gold Trophy";
 	public string giftImage = "http://gameserver.example/images/gift.png", sponsorImage = "http://gameserver.example/images/sponsor.png";
-	public readonly List<string[]> sponsors = new List<string[]> { new[] { "http://gameserver.example/images/ad1.png", "http://sponsor.example/" } };
+	public List<string[]> sponsors = new List<string[]> { new[] { "http://gameserver.example/images/ad1.png", "http://sponsor.example/" } };
 	readonly Random random = new Random ();
+	// the file it is kept in (none: in memory only) and the text last read or written there
+	string file, kept;
+	static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+
+	/// <summary>The server kept in this file, as the file holds it, or a new one.</summary>
+	public static WebApi Open (string file)
+	{
+		WebApi web = new WebApi { file = file };
+		web.Read ();
+		return web;
+	}
+
+	// what another start wrote to the file since
+	void Read ()
+	{
+		if (file == null || !File.Exists (file) || File.ReadAllText (file) == kept) return;
+		kept = File.ReadAllText (file);
+		WebApi held = JsonSerializer.Deserialize<WebApi> (kept, json);
+		foreach (FieldInfo f in typeof (WebApi).GetFields ()) f.SetValue (this, f.GetValue (held));
+	}
+
+	void Write ()
+	{
+		string now = JsonSerializer.Serialize (this, json);
+		if (file != null && now != kept) File.WriteAllText (file, kept = now);
+	}
+
+	// 0 not started, 1 running, 2 ended: its dates and today's
+	int TournamentStatus ()
+	{
+		return DateTime.Today < DateTime.Parse (startDate) ? 0 : DateTime.Today <= DateTime.Parse (endDate) ? 1 : 2;
+	}
 
 	static readonly string[] open = { "get_app_version", "createUser", "login", "forgot_password", "logoutAllDevices" };
 
@@ -89,7 +124,7 @@ public class WebApi
 	Dictionary<string, object> Tournament ()
 	{
 		return Data ("id", tournamentId, "tournament_name", tournamentName, "start_date", startDate, "end_date", endDate, "winner_gift", gift,
-			"gift_full_image", giftImage, "sponser_full_image", sponsorImage, "status", tournamentStatus);
+			"gift_full_image", giftImage, "sponser_full_image", sponsorImage, "status", TournamentStatus ());
 	}
 
 	// rows "0".. of the top ten, then "user_rank" for the asking user
@@ -111,6 +146,15 @@ public class WebApi
 
 	public (int status, string body) Handle (string path, Dictionary<string, string> form, Dictionary<string, string> headers)
 	{
+		Read ();
+		(int, string) answer = Respond (path, form, headers);
+		Write ();
+		return answer;
+	}
+
+	(int status, string body) Respond (string path, Dictionary<string, string> form, Dictionary<string, string> headers)
+	{
+		if (path.StartsWith ("/images/")) return (200, string.Empty);
 		string api = path.Substring (path.LastIndexOf ('/') + 1);
 		string f (string key) => form.TryGetValue (key, out string v) ? v : string.Empty;
 		Account caller = null;
@@ -121,6 +165,7 @@ public class WebApi
 		}
 		Account user = ById (f ("user_id"));
 		Standing standing = user != null && standings.ContainsKey (user.id) ? standings [user.id] : null;
+		int tournamentStatus = TournamentStatus ();
 		switch (api) {
 		case "get_app_version":
 			return Answer (true, "version", Data ("version", Data ("Android version", version)));

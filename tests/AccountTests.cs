@@ -46,9 +46,11 @@ public class AccountTests : Play
 		Login ("alice@example.com", password);
 		Shows ("playerName: \"ALICE\"", "ProfileButton/Score: \"500\"", "msg: \"Login Successful\"", "ShopButton: [Shop]");
 		Assert.NotNull (GameObject.FindGameObjectWithTag ("Connection"));
+		Host.Web = null;
 		Restart ();
 		Wait (4);
 		Shows ("playerName: \"ALICE\"", "ProfileButton/Score: \"500\"");
+		Assert.DoesNotContain ("logout successful", Log ());
 		DoesNotShow ("[Playasguest]");
 		Assert.NotNull (GameObject.FindGameObjectWithTag ("Connection"));
 		Assert.Contains (Host.Sfs.Received, r => r.user == "alice" && r.cmd == "update_rank");

@@ -59,9 +59,11 @@ public class LobbyTests : Play
 	public void TournamentRegisterStandingLeaderboardAndPlay ()
 	{
 		Account ();
+		Host.Web.startDate = "2099-12-01";
+		Host.Web.endDate = "2099-12-31";
 		Tap ("Tournament");
 		Wait (3);
-		Shows ("Details/Name/Txt: \"Weekend Cup\"", "Details/StartDate/Txt: \"December 1,2026\"", "Reward/Txt: \"Gold Trophy\"", "[CheckBoxOff]");
+		Shows ("Details/Name/Txt: \"Weekend Cup\"", "Details/StartDate: \"Start Date:\"", "Details/StartDate/Txt: \"December 1,2099\"", "Reward/Txt: \"Gold Trophy\"", "[CheckBoxOff]");
 		DoesNotShow ("[RegisterTournament]");
 		Tap ("CheckBoxOff", "RegisterTournament");
 		Shows ("msg: \"You are successfully registered for the \\n Weekend Cup\"");
@@ -78,7 +80,7 @@ public class LobbyTests : Play
 		Tap ("Back", "PlayTournament");
 		Shows ("msg: \"Tournament has not started yet!\"");
 		Tap ("Okay");
-		Host.Web.tournamentStatus = 1;
+		Host.Web.startDate = "2000-12-01";
 		Tap ("PlayTournament");
 		Wait (1);
 		Assert.Equal ("GameScene", Engine.sceneName);
@@ -115,10 +117,10 @@ public class LobbyTests : Play
 		Host.Web.accounts [0].coins = 60;
 		Tap ("ProfileButton", "Back", "SinglePlayer", "Random");
 		Shows ("PlaceBetPanel/Coins/Coin: \"60\"");
-		Object.FindObjectOfType<MenuScreenHandler> ().PlaceBetPanel.transform.Find ("SelectedBet").GetComponent<UILabel> ().text = "100";
+		Do ("type SelectedBet 100");
 		Tap ("BetSelectBtn");
 		Shows ("\"You\u00A0have\u00A0insufficient\u00A0coins\"");
-		Object.FindObjectOfType<MenuScreenHandler> ().PlaceBetPanel.transform.Find ("SelectedBet").GetComponent<UILabel> ().text = "50";
+		Do ("type SelectedBet 50");
 		Tap ("BetSelectBtn");
 		Wait (2);
 		Assert.Equal ("GameScene", Engine.sceneName);

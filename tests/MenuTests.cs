@@ -57,7 +57,7 @@ public class MenuTests : Play
 		AsGuest ();
 		Tap ("Tutorial");
 		Shows ("PageCount: \"1\"", "[RightClick]");
-		DoesNotShow ("[LeftClick]", "[SinglePlayer]");
+		DoesNotShow ("[LeftClick]", "[SinglePlayer]", "[CardValuesBackBtn]");
 		Tap ("RightClick", "RightClick");
 		Shows ("PageCount: \"3\"", "[LeftClick]");
 		Tap ("RightClick", "RightClick", "RightClick");

@@ -22,7 +22,7 @@ public class OnlineTests : Play
 		if (tournament) {
 			Host.Web.standings [1] = new WebApi.Standing ();
 			Host.Web.standings [2] = new WebApi.Standing ();
-			Host.Web.tournamentStatus = 1;
+			Host.Web.startDate = "2000-12-01";
 			Tap ("Tournament");
 			Wait (3);
 			Tap ("PlayTournament");

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,7 @@ public abstract class Play : Fresh
 	{
 		Host.Web = null;
 		Connection.smartFox = null;
-		Host.Start (folder);
+		Host.Start (folder, Path.Combine (folder, "server.json"));
 	}
 
 	protected void Restart ()
@@ -17,7 +18,7 @@ public abstract class Play : Fresh
 		Engine.Reset ();
 		Connection.smartFox = null;
 		ResetGlobals ();
-		Host.Start (folder);
+		Host.Start (folder, Path.Combine (folder, "server.json"));
 	}
 
 	protected static void Do (string command)
