@@ -260,6 +260,7 @@ public static class Scenes
 			"ActivateAIPopUp/PlayWithAI", "ActivateAIPopUp/QuitToMenu", "SponsorAdPanel/Back=BackFromAd", "ConnectionRetry/Retry=ConnectionRetry",
 		});
 		handler.GameOverPanel.transform.Find ("TimerText").gameObject.SetActive (false);
+		handler.GameOverPanel.transform.Find ("PlayAgain").gameObject.SetActive (false);
 		foreach (string tutorial in new[] { "TutorialPanel_English", "TutorialPanel_Swahili" }) {
 			Transform t = ui.Find (tutorial);
 			Buttons (t, new[] { "GameRulesSlides/Details=-", "GameRulesSlides/Footer/Left=LeftClick2", "GameRulesSlides/Footer/Right=RightClick2",

@@ -194,6 +194,29 @@ public class OnlineTests : Play
 	}
 
 	[Fact]
+	public void BidAfterASendWithNoCardAndAChosenCardNotSentOnTheTimer ()
+	{
+		Match ();
+		Server ("bidsCardsDistribution", "cardValues", new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES" });
+		Server ("selectBidCard", "currentPlayerId", Globals.serverID, "cardValue", "empty_card");
+		Wait (2);
+		Tap ("sendcard");
+		Shows ("MessageLabel: \"Please select one of your cards to bid\"");
+		Assert.Null (Sent ("card_response"));
+		Do ("touch Popup/KINGOFSPADES(Clone)");
+		Tap ("sendcard");
+		Wait (1.5f);
+		Assert.Equal ("KINGOFSPADES", Sent ("card_response").GetUtfString ("cardValue"));
+		// bobby bids higher; alice chooses the Ace and lets the time run out
+		Server ("selectBidCard", "currentPlayerId", Globals.serverID, "cardValue", "SEVENOFCLUBS");
+		Wait (3.5f);
+		Do ("touch Popup/ACEOFHEARTS(Clone)");
+		Wait (23);
+		Assert.Equal ("empty_card", Sent ("card_response").GetUtfString ("cardValue"));
+		bobby.Disconnect ();
+	}
+
+	[Fact]
 	public void LostOrNobodysBidStillGivesTheDominantSuit ()
 	{
 		Match ();
@@ -244,7 +267,8 @@ public class OnlineTests : Play
 		Match ();
 		Started ();
 		Server ("winnerResonse", "winner_id", BobbyId);
-		Shows ("GameOverPanel/Txt: \"You lost ! \\n your score: 0\"");
+		Shows ("GameOverPanel/Txt: \"You lost ! \\n your score: 0\"", "[Menu]");
+		DoesNotShow ("[PlayAgain]");
 		Assert.Equal (1, Host.Web.accounts [0].lose);
 		bobby.Disconnect ();
 		Tap ("Menu");

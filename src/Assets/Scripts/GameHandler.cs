@@ -153,7 +153,6 @@ public class GameHandler : MonoBehaviour
 		card.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
 		selectedCard = card;
 		Globals.playerSuit = CardName (card);
-		Globals.noCardSelectedD = false;
 	}
 
 	/* Send or Skip of the bid: the chosen card, or "empty_card" when skipped. */
@@ -161,7 +160,7 @@ public class GameHandler : MonoBehaviour
 	{
 		if (!Globals.skipDominantSelection && selectedCard == null) {
 			Scene.DisplayMsg ("Please select one of your cards to bid");
-			Globals.selectionProcess = true;
+			Invoke ("ReopenBid", 0f);
 			return;
 		}
 		string bid = Globals.skipDominantSelection ? "empty_card" : Globals.playerSuit;
@@ -175,6 +174,15 @@ public class GameHandler : MonoBehaviour
 			HideBidCards ();
 		} else {
 			Scene.StartCoroutine ("HideCards", selectedCard);
+		}
+	}
+
+	//the caller closes the bid after Send; with no card sent it opens again, online with its timer
+	void ReopenBid ()
+	{
+		Globals.selectionProcess = true;
+		if (!IsAI) {
+			Scene.ActiveTimerForD ();
 		}
 	}
 
@@ -376,7 +384,9 @@ public class GameHandler : MonoBehaviour
 		Scene.ManageSoudInGameScene ("GameOver");
 		if (nextMatch) {
 			Scene.PlayAgainStart ();
-		} else if (!IsAI) {
+		} else if (IsAI) {
+			Scene.ShowButton ("PlayAgain");
+		} else {
 			Scene.ButtonEnabledAndDisabled ("Menu", "PlayAgain", true);
 		}
 		if (Globals.GameType == Globals.Tournament) {

@@ -414,6 +414,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 		ToggleLoading (true);
 		RemoveQuitDialog ();
 		if (Globals.GameType == Globals.Multiplayer) {
+            FindObjectOfType<APIManager> ().StopCheckInvitationStatus ();
             Debug.Log("after quit increase 1 lose-alexoo " + Globals.loses);
             if (Globals.TotalPlayer>1)
            {
