@@ -68,12 +68,18 @@ public class OnlineTests : Play
 		return Host.Sfs.Received.LastOrDefault (r => r.user == "alice" && r.cmd == cmd).data;
 	}
 
-	/// <summary>Dealt, alice bids the Ace of hearts and wins it: hearts are dominant and alice leads.</summary>
-	void Started ()
+	/// <summary>Dealt, and alice's turn to bid first.</summary>
+	static void Dealt ()
 	{
 		Server ("bidsCardsDistribution", "cardValues", new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES" });
 		Server ("selectBidCard", "currentPlayerId", Globals.serverID, "cardValue", "empty_card");
 		Wait (2);
+	}
+
+	/// <summary>Dealt, alice bids the Ace of hearts and wins it: hearts are dominant and alice leads.</summary>
+	void Started ()
+	{
+		Dealt ();
 		Do ("touch Popup/ACEOFHEARTS(Clone)");
 		Tap ("sendcard");
 		Wait (1.5f);
@@ -197,9 +203,7 @@ public class OnlineTests : Play
 	public void BidAfterASendWithNoCardAndAChosenCardNotSentOnTheTimer ()
 	{
 		Match ();
-		Server ("bidsCardsDistribution", "cardValues", new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES" });
-		Server ("selectBidCard", "currentPlayerId", Globals.serverID, "cardValue", "empty_card");
-		Wait (2);
+		Dealt ();
 		Tap ("sendcard");
 		Shows ("MessageLabel: \"Please select one of your cards to bid\"");
 		Assert.Null (Sent ("card_response"));
@@ -220,9 +224,7 @@ public class OnlineTests : Play
 	public void LostOrNobodysBidStillGivesTheDominantSuit ()
 	{
 		Match ();
-		Server ("bidsCardsDistribution", "cardValues", new[] { "ACEOFHEARTS", "THREEOFCLUBS", "KINGOFSPADES" });
-		Server ("selectBidCard", "currentPlayerId", Globals.serverID, "cardValue", "empty_card");
-		Wait (2);
+		Dealt ();
 		Tap ("Skip");
 		Assert.Equal ("empty_card", Sent ("card_response").GetUtfString ("cardValue"));
 		Server ("defeatedUsers", "dominantSuite", "SEVENOFSPADES");
