@@ -59,16 +59,18 @@ public class WebApi
 	// what another start wrote to the file since
 	void Read ()
 	{
-		if (file == null || !File.Exists (file) || File.ReadAllText (file) == kept) return;
-		kept = File.ReadAllText (file);
+		string text = file != null && File.Exists (file) ? File.ReadAllText (file) : kept;
+		if (text == kept) return;
+		kept = text;
 		WebApi held = JsonSerializer.Deserialize<WebApi> (kept, json);
 		foreach (FieldInfo f in typeof (WebApi).GetFields ()) f.SetValue (this, f.GetValue (held));
 	}
 
 	void Write ()
 	{
+		if (file == null) return;
 		string now = JsonSerializer.Serialize (this, json);
-		if (file != null && now != kept) File.WriteAllText (file, kept = now);
+		if (now != kept) File.WriteAllText (file, kept = now);
 	}
 
 	// 0 not started, 1 running, 2 ended: its dates and today's
