@@ -314,19 +314,19 @@ public class OnlineTests : Play
 		Wait (31);
 		Shows ("MessageLabel: \"Selecting a random card for you.\"");
 		Assert.NotEqual (string.Empty, Globals.playerCardName);
-		Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", "FIVEOFSPADES");
-		Bobby ("CalculateScore");
-		Wait (1);
-		Server ("singleCard", "cardValue", "noCard");
-		if (!Globals.yourChance) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", "FOUROFSPADES");
-		Wait (31);
+		// bobby answers the trick if he has not, it is scored, and the next turn runs out of time too
+		void NextTurnTimesOut (string answer, string lead)
+		{
+			if (Globals.otherPlayerCardName == string.Empty) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", answer);
+			Bobby ("CalculateScore");
+			Wait (1);
+			Server ("singleCard", "cardValue", "noCard");
+			if (!Globals.yourChance) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", lead);
+			Wait (31);
+		}
+		NextTurnTimesOut ("FIVEOFSPADES", "FOUROFSPADES");
 		Shows ("you will lose the game!");
-		if (Globals.otherPlayerCardName == string.Empty) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", "THREEOFSPADES");
-		Bobby ("CalculateScore");
-		Wait (1);
-		Server ("singleCard", "cardValue", "noCard");
-		if (!Globals.yourChance) Bobby ("OtherPlayerCard", "userID", BobbyId, "cardValue", "SIXOFSPADES");
-		Wait (31);
+		NextTurnTimesOut ("THREEOFSPADES", "SIXOFSPADES");
 		Shows ("GameOverPanel/Txt: \"You Lost ! \\n your score : ");
 		Assert.Equal (Globals.serverID, Sent ("game_request").GetInt ("PlayerId"));
 		Assert.Equal (1, Host.Web.accounts [0].lose);
