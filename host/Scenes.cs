@@ -124,7 +124,7 @@ public static class Scenes
 		Make ("SceneFade").AddComponent<SceneFade> ().fadeTexture = new Texture2D (1, 1);
 		Transform ui = Make ("UI Root").transform;
 
-	// the tournament's details in the order that LanguageManager labels them by index; 6 and 7 it shows by language (what they hold is not in the code)
+		// the tournament's details in the order that LanguageManager labels them by index; 6 and 7 it shows by language (what they hold is not in the code)
 		foreach (string detail in new[] { "Name", "StartDate", "EndDate", "WinnerGiftLink", "Reward", "Register", "English", "Swahili", "CheckBoxOff", "CheckBoxOn" })
 			ui.Find ("TournamentDetailsPanel/Details/" + detail);
 		MenuScreenHandler handler = Make ("MenuScreenHandler").AddComponent<MenuScreenHandler> ();
