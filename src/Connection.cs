@@ -58,6 +58,7 @@ public partial class Connection : MonoBehaviour
 	{
 		if (GameObject.FindGameObjectsWithTag("Connection").Length > 1) {
 			DestroyImmediate (this.gameObject);
+			return;
 		}
 		DontDestroyOnLoad (this);
 		Debug.Log ("connection starts");

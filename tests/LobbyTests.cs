@@ -4,6 +4,7 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 // What a logged-in player does in the menu with the game's servers.
@@ -50,7 +51,10 @@ public class LobbyTests : Play
 		Assert.EndsWith ("\n\n12\n\n", Object.FindObjectOfType<MenuScreenHandler> ().LeaderboardPanel.transform.Find ("ScoreBoard/Rank/Txt").GetComponent<UILabel> ().text);
 		Tap ("Back");
 		Host.Web.accounts [0].points = 5000;
-		Tap ("Leaderboard");
+		// the invitation poll asks while the leaderboard's answer is on its way
+		Object.FindObjectOfType<MenuScreenHandler> ().ObjectClicked ("Leaderboard");
+		Object.FindObjectOfType<APIManager> ().InvitationReceived ();
+		Wait (1);
 		Shows ("UserName/Txt: \"alice\\n\\nplayer11", "BlackLine_0: sprite Button 1");
 		DoesNotShow ("BlackLine_10");
 	}
@@ -61,8 +65,10 @@ public class LobbyTests : Play
 		Account ();
 		Host.Web.startDate = "2099-12-01";
 		Host.Web.endDate = "2099-12-31";
+		Host.Web.giftImage = "https://missing.example/gift.png";
 		Tap ("Tournament");
 		Wait (3);
+		Assert.Null (Object.FindObjectOfType<MenuScreenHandler> ().GiftImage.GetComponent<Image> ().sprite);
 		Shows ("Details/Name/Txt: \"Weekend Cup\"", "Details/StartDate: \"Start Date:\"", "Details/StartDate/Txt: \"December 1,2099\"", "Reward/Txt: \"Gold Trophy\"", "[CheckBoxOff]");
 		DoesNotShow ("[RegisterTournament]");
 		Tap ("CheckBoxOff", "RegisterTournament");
@@ -81,6 +87,11 @@ public class LobbyTests : Play
 		Shows ("msg: \"Tournament has not started yet!\"");
 		Tap ("Okay");
 		Host.Web.startDate = "2000-12-01";
+		Host.Web.endDate = "2000-12-31";
+		Tap ("PlayTournament");
+		Shows ("msg: \"Tournament has ended \\n wait for new tournament\"");
+		Tap ("Okay");
+		Host.Web.endDate = "2099-12-31";
 		Tap ("PlayTournament");
 		Wait (1);
 		Assert.Equal ("GameScene", Engine.sceneName);

@@ -38,6 +38,8 @@ public class MenuTests : Play
 		Assert.False (GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<AudioSource> ().isPlaying);
 		Tap ("SWAHILI");
 		Shows ("\"PANGILIO\"", "\"Muziki\"");
+		Transform items = Object.FindObjectOfType<LanguageManager> ().PurchasePanel.transform.Find ("PurchaseItems");
+		Assert.Equal (new[] { "(Punguzo 10%)", "(Punguzo 20%)", "(Punguzo 30%)", "(Punguzo 40%)" }, Enumerable.Range (2, 4).Select (i => items.GetChild (i).GetChild (2).GetComponent<UILabel> ().text));
 		Restart ();
 		Assert.False (Globals.musicState);
 		Assert.False (Globals.soundState);

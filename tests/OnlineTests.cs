@@ -356,11 +356,18 @@ public class OnlineTests : Play
 		Assert.Equal (50, Host.Web.standings [1].points);
 		Assert.Equal (0, Host.Web.accounts [0].win);
 		Log ();
+		Input.Tap (new Vector3 (5, 5, 0));
+		Wait (Host.Frame);
+		Assert.DoesNotContain ("OpenURL", Log ());
 		Do ("touch AdBanner");
 		Assert.Contains ("OpenURL: http://sponsor.example/", Log ());
 		bobby.Disconnect ();
 		Tap ("BackFromAd", "Menu");
 		Wait (1);
+		SmartFox kept = Connection.smartFox;
+		Object.Instantiate (Resources.Load ("Connection/Connection"));
+		Wait (Host.Frame);
+		Assert.Same (kept, Connection.smartFox);
 		Match (true);
 		Started ();
 		Server ("roomDestroyed");

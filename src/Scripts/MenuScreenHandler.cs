@@ -1367,6 +1367,8 @@ public class MenuScreenHandler : MonoBehaviour
 				} else if (Globals.tournamentStatus == 2) {
 						if (Globals.language == Globals.Language.SWAHILI) {
 								ShowPopUpMenu (Globals.tournamentName + "Shindano imekwisha");
+						} else {
+								ShowPopUpMenu ("Tournament has ended \n wait for new tournament");
 						}
 				} else if (Globals.tournamentStatus == 0) {
 						ShowPopUpMenu ("Tournament has not started yet!");
@@ -1726,16 +1728,17 @@ public class MenuScreenHandler : MonoBehaviour
 
 						
 						WWW www = new WWW (url);
+						yield return www;
 						if (www.error != null) {
 								Debug.Log ("error while download " + www.error);
+								yield break;
 						}
 			
-						yield return www;
 
 						www.LoadImageIntoTexture (profilePic);
 			
 						Debug.Log ("url image " + url + " texture " + www.texture);
-						GiftImage.GetComponent<Image> ().sprite = Sprite.Create (www.texture, new Rect (0, 0, 512, 512), new Vector2 (1f, 1f));
+						GiftImage.GetComponent<Image> ().sprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (1f, 1f));
 				} else {
 						Debug.Log ("url is empty");
 				}

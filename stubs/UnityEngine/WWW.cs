@@ -1,5 +1,5 @@
 // Stand-in for Unity's WWW and WWWForm (not Unity's code). Android's rule for the app's own files:
-// jar:file://<dataPath>!/assets/<name> reads <dataPath>/StreamingAssets/<name>. An http address whose
+// jar:file://<dataPath>!/assets/<name> reads <dataPath>/StreamingAssets/<name>. An http(s) address whose
 // host a stand-in server registered goes to that server in-process; its answer is there at the next frame.
 using System;
 using System.Collections.Generic;

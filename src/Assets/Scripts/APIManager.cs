@@ -48,7 +48,7 @@ public class APIManager : MonoBehaviour {
 	private WWW www;// www class that creates a connection between unity and website
 
 
-	private string address = "http://gameserver.example/api/api/v1.0/";// base url.
+	private string address = "https://gameserver.example/api/api/v1.0/";// base url.
 	private string url = string.Empty;// its value = base url + apiName
 	private string typeOfUpdateProfile = string.Empty;
     private string typeOfTournamentUser = "User";
@@ -97,6 +97,7 @@ public class APIManager : MonoBehaviour {
         if(GameObject.FindGameObjectsWithTag("Apimanager").Length>1)
         {
             DestroyImmediate(this.gameObject);
+            return;
         }
 
             DontDestroyOnLoad(this);
@@ -594,6 +595,8 @@ public class APIManager : MonoBehaviour {
 	// posting the API and checking for any error
 	IEnumerator PostAPI()
     {
+		RequestName request = requestName;// this request's own name and connection: another request may start meanwhile
+		WWW www;
 		if (header == null)
 		{
 			www = new WWW(url, form);
@@ -617,6 +620,7 @@ public class APIManager : MonoBehaviour {
 
             yield return null;
         }
+        requestName = request;
 
         if (!www.isDone || !string.IsNullOrEmpty(www.error))// isDone will false if no reponse comes for secific time
         {

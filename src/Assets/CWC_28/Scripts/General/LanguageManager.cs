@@ -443,8 +443,9 @@ public class LanguageManager : MonoBehaviour {
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (0).GetChild (0).GetComponent<UILabel> ().text="Sarafu";
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (3).GetChild (0).GetComponent<UILabel> ().text="Sarafu";
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (5).GetChild (0).GetComponent<UILabel> ().text="Sarafu";
-			PurchasePanel.transform.Find ("PurchaseItems").GetChild (0).GetChild (2).GetComponent<UILabel> ().text="(Punguzo 10%)";
+			PurchasePanel.transform.Find ("PurchaseItems").GetChild (2).GetChild (2).GetComponent<UILabel> ().text="(Punguzo 10%)";
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (3).GetChild (2).GetComponent<UILabel> ().text="(Punguzo 20%)";
+			PurchasePanel.transform.Find ("PurchaseItems").GetChild (4).GetChild (2).GetComponent<UILabel> ().text="(Punguzo 30%)";
 			PurchasePanel.transform.Find ("PurchaseItems").GetChild (5).GetChild (2).GetComponent<UILabel> ().text="(Punguzo 40%)";
 		}
 			
