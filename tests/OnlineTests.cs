@@ -356,6 +356,7 @@ public class OnlineTests : Play
 		Assert.Equal (50, Host.Web.standings [1].points);
 		Assert.Equal (0, Host.Web.accounts [0].win);
 		Log ();
+		// a tap beside the banner, then on it
 		Input.Tap (new Vector3 (5, 5, 0));
 		Wait (Host.Frame);
 		Assert.DoesNotContain ("OpenURL", Log ());
@@ -364,6 +365,7 @@ public class OnlineTests : Play
 		bobby.Disconnect ();
 		Tap ("BackFromAd", "Menu");
 		Wait (1);
+		// a second Connection while the kept one runs
 		SmartFox kept = Connection.smartFox;
 		Object.Instantiate (Resources.Load ("Connection/Connection"));
 		Wait (Host.Frame);
