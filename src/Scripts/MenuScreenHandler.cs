@@ -1738,7 +1738,8 @@ public class MenuScreenHandler : MonoBehaviour
 						www.LoadImageIntoTexture (profilePic);
 			
 						Debug.Log ("url image " + url + " texture " + www.texture);
-						GiftImage.GetComponent<Image> ().sprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (1f, 1f));
+						Texture2D gift = www.texture;// each read of texture makes a new one
+						GiftImage.GetComponent<Image> ().sprite = Sprite.Create (gift, new Rect (0, 0, gift.width, gift.height), new Vector2 (1f, 1f));
 				} else {
 						Debug.Log ("url is empty");
 				}

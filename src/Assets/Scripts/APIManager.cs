@@ -45,8 +45,6 @@ public class APIManager : MonoBehaviour {
 	private List<string>sponserUrl=new List<string>();
 	private List<string>sponserDis=new List<string>();
 
-	private WWW www;// www class that creates a connection between unity and website
-
 
 	private string address = "https://gameserver.example/api/api/v1.0/";// base url.
 	private string url = string.Empty;// its value = base url + apiName
@@ -596,7 +594,7 @@ public class APIManager : MonoBehaviour {
 	IEnumerator PostAPI()
     {
 		RequestName request = requestName;// this request's own name and connection: another request may start meanwhile
-		WWW www;
+		WWW www;// www class that creates a connection between unity and website
 		if (header == null)
 		{
 			www = new WWW(url, form);
