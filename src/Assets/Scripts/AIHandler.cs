@@ -35,7 +35,7 @@ public class AIHandler : MonoBehaviour
 	//points, then the deck's order
 	int Worth (string card)
 	{
-		return deck.GetCardNumberFromCardName (card) * 10 + deck.GetCarddName (card);
+		return deck.GetCardNumberFromCardName (card) * 10 + deck.GetCardOrder (card);
 	}
 
 	bool IsTrump (string card)

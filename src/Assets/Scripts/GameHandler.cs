@@ -142,7 +142,7 @@ public class GameHandler : MonoBehaviour
 	public static bool BidBeats (Deck deck, string card, string other)
 	{
 		int points = deck.GetCardNumberFromCardName (card), otherPoints = deck.GetCardNumberFromCardName (other);
-		return points > otherPoints || (points == otherPoints && deck.GetCarddName (card) > deck.GetCarddName (other));
+		return points > otherPoints || (points == otherPoints && deck.GetCardOrder (card) > deck.GetCardOrder (other));
 	}
 
 	void SelectBidCard (GameObject card)

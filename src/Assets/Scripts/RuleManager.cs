@@ -37,8 +37,8 @@ public class RuleManager : MonoBehaviour
 		myCardSuit = GetComponent<Deck> ().GetCardSuitFromCardName (Globals.playerCardName);
 		otherPlayerCardSuit = GetComponent<Deck> ().GetCardSuitFromCardName (Globals.otherPlayerCardName);
 
-		int cardOrderId = GetComponent<Deck> ().GetCarddName (Globals.playerCardName);
-		int otherPlayerCardOrderId = GetComponent<Deck> ().GetCarddName (Globals.otherPlayerCardName);
+		int cardOrderId = GetComponent<Deck> ().GetCardOrder (Globals.playerCardName);
+		int otherPlayerCardOrderId = GetComponent<Deck> ().GetCardOrder (Globals.otherPlayerCardName);
 
 		//checks whether the dominant suit is the suit for all players
 		//if yes the higher number wins

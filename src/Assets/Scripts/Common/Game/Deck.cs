@@ -63,7 +63,7 @@ public class Deck : MonoBehaviour
 			FinalDeck = new ArrayList ();
 			randomValues = new ArrayList ();
 			randomHash = new Hashtable ();
-			MersenneTwister mt = new MersenneTwister (((int)UnityEngine.Random.seed) * UnityEngine.Random.Range (10, 10000));
+			MersenneTwister mt = new MersenneTwister (UnityEngine.Random.seed * UnityEngine.Random.Range (10, 10000));
 			int k = 0;
 			for (k=0; k<36; k++) {
 				int x = mt.Next ();
@@ -110,7 +110,7 @@ public class Deck : MonoBehaviour
 		return t;
 	}
 	/* Function is used to return the card value of the card which is shown on screen.*/
-	public int GetCarddName (string _cardName)
+	public int GetCardOrder (string _cardName)
 	{
 		return (int)cardValue [_cardName];
 	}
