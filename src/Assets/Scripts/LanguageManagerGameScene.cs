@@ -51,7 +51,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void LoadingTextLanguageChange()
 	{
-		if((int)Globals.language == 0)
+		if(Globals.language == Globals.Language.ENGLISH)
 		{
 			LoadingText.transform.Find("BottomRight").GetChild(0).GetComponent<UILabel>().text = "LOADING... ";
 		}
@@ -66,7 +66,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void ActivateAIPopUpLanguageChange()
 	{
-		if((int)Globals.language == 0)
+		if(Globals.language == Globals.Language.ENGLISH)
 		{
 			ActivateAIPopUp.transform.Find("PlayWithAI").GetChild(1).GetComponent<UILabel>().text = "Play";
 			ActivateAIPopUp.transform.Find("QuitToMenu").GetChild(1).GetComponent<UILabel>().text = "Quit";
@@ -82,7 +82,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void CancelBtnLanguageChange()
 	{
-		if((int)Globals.language == 0)
+		if(Globals.language == Globals.Language.ENGLISH)
 		{
 			CancelBtn.transform.Find("CancelButton").GetChild(1).GetComponent<UILabel>().text = "Cancel";
 		}
@@ -96,7 +96,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void GameScreenLanguageChange()
 	{
-		if((int)Globals.language == 0)	
+		if(Globals.language == Globals.Language.ENGLISH)	
 		{
 			GameScreen.transform.Find("DominentSuite").GetChild(0).gameObject.SetActive(true);
 			GameScreen.transform.Find("DominentSuite").GetChild(1).gameObject.SetActive(false);
@@ -121,7 +121,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void PopUpLabelLanguageChange()
 	{
-		if((int)Globals.language == 0)	
+		if(Globals.language == Globals.Language.ENGLISH)	
 		{
 			PopUpLabel.transform.Find("Skip").GetChild(0).GetComponent<UILabel>().text = "Skip";
 			PopUpLabel.transform.Find("SendButton").GetChild(0).GetComponent<UILabel>().text = "Send";
@@ -138,7 +138,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void TutorialLanguageChange()
 	{
-		if((int)Globals.language == 0)	
+		if(Globals.language == Globals.Language.ENGLISH)	
 		{
 			Tutorial.transform.Find("Background").GetChild(0).GetComponent<UILabel>().text = "TUTORIAL";
 		}
@@ -152,7 +152,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void QuitDialogLanguageChange()
 	{
-		if((int)Globals.language == 0)	
+		if(Globals.language == Globals.Language.ENGLISH)	
 		{
 			QuitDialog.transform.Find("msg").GetComponent<UILabel>().text = "Are you sure?";
 			QuitDialog.transform.Find("Yes").GetChild(1).GetComponent<UILabel>().text = "Yes";
@@ -178,7 +178,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 	/// </summary>
 	public void GameOverLanguageChange()
 	{
-		if((int)Globals.language == 0)	
+		if(Globals.language == Globals.Language.ENGLISH)	
 		{
 			GameOver.transform.Find("msg").GetComponent<UILabel>().text = "GAME OVER ";
 			GameOver.transform.Find("Menu").GetChild(0).GetComponent<UILabel>().text = "Menu";
