@@ -387,7 +387,7 @@ public class MenuScreenHandler : MonoBehaviour
 						break;
 						
 					case "FacebookLogout" :
-						GameObject _FB = GameObject.Find ("FacebookObject") as GameObject;
+						GameObject _FB = GameObject.Find ("FacebookObject");
 						_FB.GetComponent<FacebookInvite> ().GetFBLogout ();
 						break;
 
@@ -1053,7 +1053,7 @@ public class MenuScreenHandler : MonoBehaviour
 
 		public void SendFBInvitation ()
 		{
-				GameObject _FB = GameObject.Find ("FacebookObject") as GameObject;
+				GameObject _FB = GameObject.Find ("FacebookObject");
 				_FB.GetComponent<FacebookInvite> ().GetFBLogin ();
 				
 		}
@@ -1768,7 +1768,7 @@ public class MenuScreenHandler : MonoBehaviour
 		{
 				if (CheckNetConnectivity ()) {
 						Debug.Log ("item coins " + Globals.ItemsValue (Globals.purchaseItem + "_coins"));
-						GameObject _inapp = GameObject.Find ("InappPurchase") as GameObject;
+						GameObject _inapp = GameObject.Find ("InappPurchase");
 						_inapp.GetComponent<Purchaser> ().BuyProductID (Globals.ItemsValue (Globals.purchaseItem + "_coins"));
 				} else {
 						SetConnectionCheckPopUp ();
