@@ -1086,7 +1086,7 @@ public class MenuScreenHandler : MonoBehaviour
 		{
 				if (!isSetting) {
 						Globals.musicState = !Globals.musicState;
-						FindObjectOfType<Db_Manager>().updateIsFirstTime();
+						FindObjectOfType<Db_Manager>().updateUserDetails();
 				}
 				if (Globals.musicState) {
 						
@@ -1134,7 +1134,7 @@ public class MenuScreenHandler : MonoBehaviour
 
 				if (!isSetting) {
 						Globals.soundState = !Globals.soundState;
-						FindObjectOfType<Db_Manager> ().updateIsFirstTime ();
+						FindObjectOfType<Db_Manager> ().updateUserDetails ();
 				}
 				
 				if (Globals.soundState) {
@@ -1148,7 +1148,7 @@ public class MenuScreenHandler : MonoBehaviour
 						
 				}
 				
-				FindObjectOfType<Db_Manager> ().updateIsFirstTime ();
+				FindObjectOfType<Db_Manager> ().updateUserDetails ();
 		}
 
 		void HandleSelectedCard (string _cardName)

@@ -668,7 +668,7 @@ public class APIManager : MonoBehaviour {
 
 		GameObject.FindObjectOfType<MenuScreenHandler>().ShowPopUp("logout successful.");
 
-		GameObject.FindObjectOfType<Db_Manager>().updateIsFirstTime();
+		GameObject.FindObjectOfType<Db_Manager>().updateUserDetails();
 		GameObject.FindObjectOfType<Db_Manager>().updateProfileData("all");
 		GameObject.FindObjectOfType<MenuScreenHandler>().SetValues();
 		GameObject.FindObjectOfType<MenuScreenHandler>().ManageLogout();
@@ -1181,7 +1181,7 @@ public class APIManager : MonoBehaviour {
 		Globals.isLoggedin = true;
 		Debug.Log ("loggin  "+Globals.userName);	
 		GameObject.FindObjectOfType<MenuScreenHandler>().CreateConnectionObject ();
-		GameObject.FindObjectOfType<Db_Manager>().updateIsFirstTime();
+		GameObject.FindObjectOfType<Db_Manager>().updateUserDetails();
 	}
 
 	private void SetUpReceivedInvitation(Dictionary<string,object>data)

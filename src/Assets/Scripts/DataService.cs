@@ -22,9 +22,7 @@ public class DataService {
 			Debug.Log("Database written");
 		}  
 
-		var dbUri = dbPath;   
-
-		_connection = new SQLiteConnection(dbUri, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);  
+		_connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);  
 
 		CheckConnection (_connection);
 	} 
@@ -51,7 +49,7 @@ public class DataService {
 	}
 		
 	//Insert - registration & login 
-	public void updateIsFirstTime(string email, string userName, bool isLoggedin, string acessToken, int userId, bool music, bool sound){
+	public void updateUserDetails(string email, string userName, bool isLoggedin, string acessToken, int userId, bool music, bool sound){
 		 List<UserDetails> user = _connection.Table<UserDetails>().ToList ();   
 
 		//Update - When new login/Registration after logout/signout  

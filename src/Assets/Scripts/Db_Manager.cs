@@ -91,8 +91,8 @@ public class Db_Manager : MonoBehaviour
 		return dService.getAllRecords();   
 	}
 
-	public void updateIsFirstTime(){
-		dService.updateIsFirstTime (Globals.email, Globals.userName, Globals.isLoggedin, Globals.acessToken, Globals.userID, Globals.musicState, Globals.soundState);
+	public void updateUserDetails(){
+		dService.updateUserDetails (Globals.email, Globals.userName, Globals.isLoggedin, Globals.acessToken, Globals.userID, Globals.musicState, Globals.soundState);
 	}
 
 	void UpdateTournamentDetails(){
