@@ -42,8 +42,8 @@ public class APIManager : MonoBehaviour {
 	private string apiName;// name of an API
 	private WWWForm form;// key value pair to send data to website
 	private ArrayList month= new ArrayList (){ "January", "February", "March", "April", "May", "June", "July", "August", "September", "October", "November","December"};
-	private List<string>sponserUrl=new List<string>();
-	private List<string>sponserDis=new List<string>();
+	private List<string>sponserImageUrl=new List<string>();
+	private List<string>sponserWebsiteUrl=new List<string>();
 
 
 	private string address = "https://gameserver.example/api/api/v1.0/";// base url.
@@ -1095,9 +1095,9 @@ public class APIManager : MonoBehaviour {
 			Globals.tournamentName = data["tournament_name"].ToString ();
 
 
-			DateTime sendDate = DateTime.Parse (data["start_date"].ToString ());
+			DateTime startDate = DateTime.Parse (data["start_date"].ToString ());
 			DateTime endDate = DateTime.Parse (data["end_date"].ToString ());
-			Globals.tournamentStartDate = month [sendDate.Month - 1].ToString () + " " + sendDate.Day + "," + sendDate.Year;
+			Globals.tournamentStartDate = month [startDate.Month - 1].ToString () + " " + startDate.Day + "," + startDate.Year;
 			Globals.tournamentEndDate = month [endDate.Month - 1].ToString () + " " + endDate.Day + "," + endDate.Year;
 
 		    Globals.tournamentWinnerGiftName = data["winner_gift"].ToString ();
@@ -1230,9 +1230,9 @@ public class APIManager : MonoBehaviour {
 		Globals.tournamentName = data["tournament_name"].ToString ();
 
 
-		DateTime sendDate = DateTime.Parse (data["start_date"].ToString ());
+		DateTime startDate = DateTime.Parse (data["start_date"].ToString ());
 		DateTime endDate = DateTime.Parse (data["end_date"].ToString ());
-		Globals.tournamentStartDate = month [sendDate.Month - 1].ToString () + " " + sendDate.Day + "," + sendDate.Year;
+		Globals.tournamentStartDate = month [startDate.Month - 1].ToString () + " " + startDate.Day + "," + startDate.Year;
 		Globals.tournamentEndDate = month [endDate.Month - 1].ToString () + " " + endDate.Day + "," + endDate.Year;
 
 		Globals.tournamentWinnerGiftName = data["winner_gift"].ToString ();
@@ -1301,8 +1301,7 @@ public class APIManager : MonoBehaviour {
 		Globals.coins = int.Parse (data["coins"].ToString ());
 		Globals.avatarName = data ["avatar_name"].ToString ();
 		Globals.points = int.Parse (data["points"].ToString ());
-		string rank = LanguageChangerWhenLeaderBoardLoad (data["rank"].ToString ());
-		Globals.rank = rank;
+		Globals.rank = LanguageChangerWhenLeaderBoardLoad (data["rank"].ToString ());
 		Globals.wins = int.Parse (data["win"].ToString ());
 		Globals.loses = int.Parse (data["lose"].ToString ());
         Globals.draws = int.Parse (data["draw"].ToString ());
@@ -1323,10 +1322,10 @@ public class APIManager : MonoBehaviour {
         for (int x = 0; x < data.Count - 1; x++)
 		{
 			profile = data [x.ToString ()] as Dictionary<string, object>;
-				string check1=	LanguageChangerWhenLeaderBoardLoad (profile ["rank"].ToString ());
+				string rank=	LanguageChangerWhenLeaderBoardLoad (profile ["rank"].ToString ());
 			GameObject.FindObjectOfType<MenuScreenHandler>().SettingLeaderBoard
 			(profile["userName"].ToString(),
-				check1 , int.Parse(profile["win"].ToString()), int.Parse(profile["points"].ToString()), x);
+				rank , int.Parse(profile["win"].ToString()), int.Parse(profile["points"].ToString()), x);
 
 			if (profile["userName"].ToString().ToLower()==Globals.userName.ToLower())
 			{
@@ -1338,8 +1337,8 @@ public class APIManager : MonoBehaviour {
 
                 profile = data["user_rank"] as Dictionary<string, object>;
                 Globals.myInitialRank = int.Parse(profile["current_rank"].ToString());
-			string check1=	LanguageChangerWhenLeaderBoardLoad (profile ["rank"].ToString ());
-			GameObject.FindObjectOfType<MenuScreenHandler> ().SettingLeaderBoard (Globals.userName, check1,
+			string rank=	LanguageChangerWhenLeaderBoardLoad (profile ["rank"].ToString ());
+			GameObject.FindObjectOfType<MenuScreenHandler> ().SettingLeaderBoard (Globals.userName, rank,
                     int.Parse(profile["win"].ToString()), int.Parse(profile["points"].ToString()), int.Parse(profile["current_rank"].ToString()));
             }
         
@@ -1447,15 +1446,12 @@ public class APIManager : MonoBehaviour {
 
     private void SponserDetails(Dictionary<string,object>data)
     {
-        List<object> UrlPanel = new List<object>();
-        Dictionary<string, object> ImageUrl = new Dictionary<string, object>();
-       
-        UrlPanel = data["Sponsor"] as List<object>;
-        foreach (var item in UrlPanel)
+        List<object> sponsors = data["Sponsor"] as List<object>;
+        foreach (var item in sponsors)
         {   
-            ImageUrl = item as Dictionary<string, object>;
-            sponserUrl.Add(ImageUrl["imageUrl"].ToString());
-            sponserDis.Add(ImageUrl["websiteUrl"].ToString());
+            Dictionary<string, object> sponsor = item as Dictionary<string, object>;
+            sponserImageUrl.Add(sponsor["imageUrl"].ToString());
+            sponserWebsiteUrl.Add(sponsor["websiteUrl"].ToString());
         }
         if (PlayerPrefs.HasKey("sponserValue1") == false)
         {
@@ -1467,17 +1463,17 @@ public class APIManager : MonoBehaviour {
     public void ChangeSponserLogo()
     {
         
-        int temp=PlayerPrefs.GetInt("sponserValue1");
-        if(temp>=sponserUrl.Count)
-        { temp = 1; }
+        int sponserNumber=PlayerPrefs.GetInt("sponserValue1");
+        if(sponserNumber>=sponserImageUrl.Count)
+        { sponserNumber = 1; }
         else
         {
-            temp = temp + 1;
+            sponserNumber = sponserNumber + 1;
         }
-        Globals.tournamentSponserAdsImageLink=sponserUrl[temp-1];
+        Globals.tournamentSponserAdsImageLink=sponserImageUrl[sponserNumber-1];
         
-        GameObject.FindObjectOfType<MenuScreenHandlerscene2>().LoadSponserLogo(sponserDis[temp - 1].ToString());
-        PlayerPrefs.SetInt("sponserValue1",temp);
+        GameObject.FindObjectOfType<MenuScreenHandlerscene2>().LoadSponserLogo(sponserWebsiteUrl[sponserNumber - 1]);
+        PlayerPrefs.SetInt("sponserValue1",sponserNumber);
     }
     #endregion
 }
