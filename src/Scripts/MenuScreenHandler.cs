@@ -1781,10 +1781,10 @@ public class MenuScreenHandler : MonoBehaviour
 				LeaderboardPanel.transform.Find ("ScoreBoard").gameObject.SetActive (true);
 				if (i > 10) {
 						i = 10;
-						((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text + Globals.myInitialRank.ToString () + "\n\n";
+						LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text += Globals.myInitialRank.ToString () + "\n\n";
 			
 				} else {
-						((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text + ((i + 1).ToString ()) + "\n\n";
+						LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text += (i + 1).ToString () + "\n\n";
 				}
 		
 				LeaderboardPanel.transform.Find ("BlackLineParent").Find ("BlackLine_" + i).gameObject.SetActive (true);
@@ -1793,10 +1793,10 @@ public class MenuScreenHandler : MonoBehaviour
 				}
 				
 				
-				((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ().text + ((name).ToString ()) + "\n\n";
-				((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Level").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Level").transform.Find ("Txt").GetComponent<UILabel> ().text + ((rank).ToString ()) + "\n\n";
-				((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Wins").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Wins").transform.Find ("Txt").GetComponent<UILabel> ().text + wins.ToString () + "\n\n";
-				((LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ()).text) = LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ().text + points.ToString () + "\n\n";
+				LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ().text += name + "\n\n";
+				LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Level").transform.Find ("Txt").GetComponent<UILabel> ().text += rank + "\n\n";
+				LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Wins").transform.Find ("Txt").GetComponent<UILabel> ().text += wins.ToString () + "\n\n";
+				LeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ().text += points.ToString () + "\n\n";
 		}
 
 		public void EmptyOnlinePlayerList(){
@@ -1821,9 +1821,9 @@ public class MenuScreenHandler : MonoBehaviour
 				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").gameObject.SetActive (true);
 				if (i > 10) {
 						i = 10;
-						((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text + Globals.myTournamentInitialRank.ToString () + "\n\n";
+						TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text += Globals.myTournamentInitialRank.ToString () + "\n\n";
 				} else {
-						((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text + ((i + 1).ToString ()) + "\n\n";
+						TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Rank").transform.Find ("Txt").GetComponent<UILabel> ().text += (i + 1).ToString () + "\n\n";
 				}
 		
 				TournamentLeaderboardPanel.transform.Find ("BlackLineParent").Find ("BlackLine_" + i).gameObject.SetActive (true);
@@ -1832,11 +1832,11 @@ public class MenuScreenHandler : MonoBehaviour
 				}
 				
 				
-				((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ().text + ((name).ToString ()) + "\n\n";
-				((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Win").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Win").transform.Find ("Txt").GetComponent<UILabel> ().text + ((win).ToString ()) + "\n\n";
-				((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Lose").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Lose").transform.Find ("Txt").GetComponent<UILabel> ().text + ((lose).ToString ()) + "\n\n";
-				((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Draw").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Draw").transform.Find ("Txt").GetComponent<UILabel> ().text + draw.ToString () + "\n\n";
-				((TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ()).text) = TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ().text + points.ToString () + "\n\n";
+				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("UserName").transform.Find ("Txt").GetComponent<UILabel> ().text += name + "\n\n";
+				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Win").transform.Find ("Txt").GetComponent<UILabel> ().text += win.ToString () + "\n\n";
+				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Lose").transform.Find ("Txt").GetComponent<UILabel> ().text += lose.ToString () + "\n\n";
+				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Draw").transform.Find ("Txt").GetComponent<UILabel> ().text += draw.ToString () + "\n\n";
+				TournamentLeaderboardPanel.transform.Find ("ScoreBoard").transform.Find ("Points").transform.Find ("Txt").GetComponent<UILabel> ().text += points.ToString () + "\n\n";
 		}
 
 		public void UpdateDataInDBAndApi (string fieldName)
