@@ -13,7 +13,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 	public GameObject LoadingPopUp, ActivateAIPopUp;
 	private float timer = 21;
 	private float speed = 0.048f;
-	private float speed1 = 0.016f;
+	private float invitationSpeed = 0.016f;
 	private float playerTimer = 30f;
 	private string message = string.Empty;
 	private int timeIs = 15, currentTurn = -1;
@@ -279,12 +279,12 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 	public void ShowSponsorAdNow ()
 	{
             
-            Invoke ("ShowSponsorAdNow1",5f);
+            Invoke ("ShowSponsorAdPanel",5f);
         
             
 	}
 
-	void ShowSponsorAdNow1 ()
+	void ShowSponsorAdPanel ()
 	{
 		SponsorAdPanel.SetActive (true);
     }
@@ -303,10 +303,10 @@ public class MenuScreenHandlerscene2:MonoBehaviour
         {
             GameOverPanel.transform.Find("TimerText").gameObject.GetComponent<UILabel>().text = " Mchezo nyingine itaanza baada ya sekunde 10";
         }
-		InvokeRepeating ("StartTimerr", 1.0f, 1.0f);
+		InvokeRepeating ("NextGameCountdown", 1.0f, 1.0f);
 	}
 
-	void StartTimerr ()
+	void NextGameCountdown ()
 	{
 		timeIs--;
         if (Globals.language== Globals.Language.ENGLISH)
@@ -320,7 +320,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 		if (timeIs < 0) {
 
 			GameOverPanel.transform.Find ("TimerText").gameObject.SetActive (false);
-			CancelInvoke ("StartTimerr");
+			CancelInvoke ("NextGameCountdown");
 			LoadNextScene ("GameScene");
 		}
 	}
@@ -837,7 +837,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 			GameTimerSound ("Timer Sound loop", true);
 		}
 		SelectPopUp.transform.Find ("Timer").transform.Find ("TimerValue").GetComponent<UILabel> ().text = timer.ToString ();
-		SelectPopUp.transform.Find ("Timer").transform.Find ("Red").GetComponent<UISprite> ().fillAmount += Globals.isInvitation ? speed1 : speed;
+		SelectPopUp.transform.Find ("Timer").transform.Find ("Red").GetComponent<UISprite> ().fillAmount += Globals.isInvitation ? invitationSpeed : speed;
 		if (timer < 0f) {
 			Debug.Log ("time's up");
 			CancelInvoke ("ActivateTimerD");
@@ -1061,15 +1061,15 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 					FindObjectOfType<GameHandler> ().SelectRandomCard ();
 
 				} else {
-                        string _ss = "You Lost ! \n your score : ";
+                        string lostMessage = "You Lost ! \n your score : ";
                         if (Globals.language== Globals.Language.SWAHILI)
                         {
-                            _ss = " Umeshindwa !\n Alama Yako: ";
+                            lostMessage = " Umeshindwa !\n Alama Yako: ";
                         }
 					Debug.Log ("turn skipped  local" + turnSkipped);
 					GetComponent<GameHandler> ().UpdateScoreToDb ("lose");
                         Debug.Log("--------------------"); 
-                        ShowGameOver (_ss + Globals.myGameScore, false);
+                        ShowGameOver (lostMessage + Globals.myGameScore, false);
 					ManageSoudInGameScene ("GameOver");
 					FindObjectOfType<Connection> ().CancelWaiTimer ();
 					FindObjectOfType<SFSManager> ().OtherPlayerWin ();
@@ -1125,7 +1125,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 		turnSkipped = 0;
 	}
 
-	public void set ()
+	public void StartPlayerTimer ()
 	{
 		InvokeRepeating ("ActivePlayerTimer", 0.0f, 1.0f);
 	}
@@ -1139,7 +1139,7 @@ public class MenuScreenHandlerscene2:MonoBehaviour
 			speed = 0.033f;
 			players [currentTurn].transform.Find ("PlayerTimer").transform.Find ("Red").GetComponent<UISprite> ().fillAmount = 0;
 			players [currentTurn].transform.Find ("PlayerTimer").transform.Find ("TimerValue").GetComponent<UILabel> ().text = playerTimer.ToString ();
-			set ();
+			StartPlayerTimer ();
 		}
 	}
 
