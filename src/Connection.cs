@@ -146,10 +146,10 @@ public partial class Connection : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		smartFox.Send (new LeaveRoomRequest ());
-		StartCoroutine (LeaveRoomAndQuit1 ());
+		StartCoroutine (LeaveRoomAndJoinAgain ());
 	}
 
-	IEnumerator LeaveRoomAndQuit1 ()
+	IEnumerator LeaveRoomAndJoinAgain ()
 	{
 		yield return new WaitForSeconds (.2f);
 		SceneManager.LoadScene ("GameScene", LoadSceneMode.Single);
@@ -629,7 +629,7 @@ public partial class Connection : MonoBehaviour
 	}
 
 	//WAIT TO SMART FOX CONNECTION
-	IEnumerator Wait1 ()
+	IEnumerator WaitForSmartFox ()
 	{
 		yield return new WaitForSeconds (.01f);
 	}
