@@ -1938,15 +1938,15 @@ public class MenuScreenHandler : MonoBehaviour
 									FindObjectOfType<MenuScreenHandler>().ConnectionCheckPopUp.SetActive(false);
 							}
 
-							Invoke("SettingConnection1",3f);
+							Invoke("SettingConnectionOnRetry",3f);
 							DestroyingConnectionHere();
-							CreateConnectionObject1();
+							CreateConnectionObjectOnRetry();
 					}
 			
 				}
 		}
 
-		void SettingConnection1 ()
+		void SettingConnectionOnRetry ()
 		{
 			SetVisiblityOfPanels(false);
 			Globals.isLevelDisable = false;
@@ -1955,7 +1955,7 @@ public class MenuScreenHandler : MonoBehaviour
 			ToggleLoading (false);
 		}
 
-		public void CreateConnectionObject1 ()
+		public void CreateConnectionObjectOnRetry ()
 		{
 				if (GameObject.FindGameObjectWithTag ("Connection") == null) {
 						Instantiate (Resources.Load ("Connection/Connection"));
