@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The menu offline, as a guest (issue: the start and the menu).
+// The menu offline, as a guest.
 public class MenuTests : Play
 {
 	[Fact]
