@@ -391,7 +391,7 @@ public partial class Connection : MonoBehaviour
 			int roomId = data.GetInt ("roomId");
 			Globals.roomName = roomName;
 			Debug.Log ("roomName " + roomName + "room id " + roomId);
-			RoomCreation ((SFSObject)evt.Params ["params"]);
+			RoomCreation (data);
 		} else if ((string)evt.Params["cmd"] == "roomExistance") {
 			ISFSObject data = (SFSObject)evt.Params ["params"];
 			if (data.GetBool ("exists")) {
@@ -405,7 +405,7 @@ public partial class Connection : MonoBehaviour
 				roomName = "DummyName" + DateTime.Now.ToString ();
 				int roomId = data.GetInt ("roomId");
 				Debug.Log ("room name....... " + roomName+"room id........"+roomId);
-				RoomCreation ((SFSObject)evt.Params ["params"]);
+				RoomCreation (data);
 			}
 		} else if ((string)evt.Params["cmd"] == "OtherPlayerWin") {
 			ISFSObject data = (SFSObject)evt.Params ["params"];
