@@ -17,10 +17,10 @@ public class RuleManager : MonoBehaviour
 	void Start ()
 	{
 		suitOrder = new Hashtable ();
-		suitOrder.Add ("CLUB", 1);
-		suitOrder.Add ("DIAMOND", 2);
-		suitOrder.Add ("HEART", 3);
-		suitOrder.Add ("SPADE", 4);
+		suitOrder.Add (Globals.CLUB, 1);
+		suitOrder.Add (Globals.DIAMOND, 2);
+		suitOrder.Add (Globals.HEART, 3);
+		suitOrder.Add (Globals.SPADE, 4);
 	}
 
 	public void DecideWinner ()
