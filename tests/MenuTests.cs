@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -25,6 +26,9 @@ public class MenuTests : Play
 		Wait (1);
 		Tap ("SWAHILI", "Playasguest");
 		Shows ("playerName: \"MGENI\"", "\"MAZOEZI\"");
+		Tap ("AI");
+		Wait (3);
+		Shows ("Deckcards/", "\"Karata Sitaha\"");
 	}
 
 	[Fact]
@@ -154,5 +158,14 @@ public class MenuTests : Play
 		Assert.Matches ("^Device[0-9]+Token[0-9]+$", token);
 		Engine.Reset ();
 		Assert.Equal (token, new DataService ("Albastinit.db").getAllRecords () [0].DeviceToken);
+		// a first start that can't read the packaged database leaves no empty one behind
+		string assets = Application.dataPath;
+		Application.persistentDataPath = Path.Combine (folder, "second");
+		Directory.CreateDirectory (Application.persistentDataPath);
+		Application.dataPath = folder;
+		System.Exception unread = Record.Exception (() => new DataService ("Albastinit.db").getAllRecords ());
+		Application.dataPath = assets;
+		Assert.NotNull (unread);
+		Assert.NotEmpty (new DataService ("Albastinit.db").getAllRecords ());
 	}
 }

@@ -17,6 +17,10 @@ public class DataService {
 
 			WWW load = new WWW("jar:file://" + Application.dataPath+"!/assets/"+DatabaseName);   
 			while (!load.isDone){} 
+			if (load.error != null) {
+				Debug.Log("Database not loaded: " + load.error);
+				return;
+			}
 			System.IO.File.WriteAllBytes(dbPath,load.bytes);  
 
 			Debug.Log("Database written");

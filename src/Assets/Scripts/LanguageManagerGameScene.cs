@@ -111,7 +111,7 @@ public class LanguageManagerGameScene : MonoBehaviour {
 			GameScreen.transform.Find("DominentSuite").GetChild(1).gameObject.SetActive(true);
 			GameScreen.transform.Find("OuttDeck").GetChild(0).GetComponent<UILabel>().text = "Karata";
 			GameScreen.transform.Find("OuttDeck").GetChild(1).GetComponent<UILabel>().text = "Chezwa";
-			GameScreen.transform.Find("Deckcards").GetChild(0).GetComponent<UILabel>().text = "Karata Sitaha";
+			GameScreen.transform.Find("Deckcards").GetChild(1).GetComponent<UILabel>().text = "Karata Sitaha";
 			GameScreen.transform.Find("Deckcards").GetChild(1).gameObject.SetActive(true);
 			GameScreen.transform.Find("Deckcards").GetChild(0).gameObject.SetActive(false);
 		}
