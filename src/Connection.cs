@@ -46,7 +46,7 @@ public partial class Connection : MonoBehaviour
 	bool startReconnection;
 
 	//REFER TO WAIT TIMER 
-	private TimeSpan _timer;
+	private DateTime _timer;
 
 	//IF I JOIN ROOM AFTER DATE IS OVER
 	private bool ifIwasOut;
@@ -105,14 +105,14 @@ public partial class Connection : MonoBehaviour
 		if(!hasFocus)
 		{
 			//START STORING TIMER
-			_timer  = DateTime.Now.TimeOfDay;
+			_timer  = DateTime.Now;
 			ifIwasOut = false;
 			Debug.Log("__ "+ifIwasOut);
 		}
 		else
 		{
 			//CHECK TIMER WHICH USER WENT BACKGROUND
-			var _timeComparer = DateTime.Now.TimeOfDay - _timer;
+			var _timeComparer = DateTime.Now - _timer;
 
 			//IF USER BECKGROUND TIMER IS GREAT THEN 15 SECOND 
 			if (_timeComparer.TotalSeconds > 15)
@@ -178,7 +178,6 @@ public partial class Connection : MonoBehaviour
 		Debug.Log ("room error");
 		dataShow = "Error while Creating room. Try again !";
 		ShowPopup();
-		smartFox.RemoveEventListener(SFSEvent.ROOM_CREATION_ERROR, OnRoomError);
 	}
 
 	/// <summary>
@@ -687,6 +686,8 @@ public partial class Connection : MonoBehaviour
 	public void OnLoginError(BaseEvent evt)
 	{
 		Debug.Log("Login error: " + (string)evt.Params["errorMessage"]);
+		dataShow = (string)evt.Params["errorMessage"];
+		ShowPopup();
 	}
 
 	public void OnLoggedInToRoom ()

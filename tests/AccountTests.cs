@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Sfs2X.Core;
 using UnityEngine;
 using Xunit;
 
@@ -41,7 +42,11 @@ public class AccountTests : Play
 		string password = Register ("alice", "alice@example.com");
 		Tap ("Login");
 		Shows ("msg: \"Please enter your credentials.\"");
+		// the loading spinner's dot, away from the origin, finds no collider to follow
+		Transform dot = Object.FindObjectOfType<MenuScreenHandler> ().LoadingPopUp.transform.Find ("Spinner/Dot");
+		dot.position = new Vector3 (1, 0, 0);
 		Login ("alice@example.com", "wrong");
+		Assert.Equal (1, dot.position.x);
 		Shows ("msg: \"Invalid email or password\"");
 		Login ("alice@example.com", password);
 		Shows ("playerName: \"ALICE\"", "ProfileButton/Score: \"500\"", "msg: \"Login Successful\"", "ShopButton: [Shop]");
@@ -54,6 +59,10 @@ public class AccountTests : Play
 		DoesNotShow ("[Playasguest]");
 		Assert.NotNull (GameObject.FindGameObjectWithTag ("Connection"));
 		Assert.Contains (Host.Sfs.Received, r => r.user == "alice" && r.cmd == "update_rank");
+		// the zone refuses a login
+		Connection.smartFox.Dispatch (new BaseEvent (SFSEvent.LOGIN_ERROR, "errorMessage", "User already logged in"));
+		Wait (0.2f);
+		Shows ("msg: \"User already logged in\"");
 	}
 
 	[Fact]

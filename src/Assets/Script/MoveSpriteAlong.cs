@@ -12,7 +12,8 @@ public class MoveSpriteAlong : MonoBehaviour {
 		 
 		RaycastHit2D hit = Physics2D.Raycast(transform.position, -fwd);
  
-		rotateTO.transform.position = Vector3.Lerp(rotateTO.transform.position, hit.point, 0.1f);
+		if (hit.collider != null)
+			rotateTO.transform.position = Vector3.Lerp(rotateTO.transform.position, hit.point, 0.1f);
 		transform.LookAt (RotateAroundObject.transform.position);
 		this.transform.RotateAround(RotateAroundObject.transform.position, direction, speed);
 	}
