@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Sfs2X;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
@@ -182,6 +183,7 @@ public class OnlineTests : Play
 	[Fact]
 	public void TournamentMatchesFollowInTheSameRoom ()
 	{
+		Host.Web.sponsors.Clear ();
 		Match (true);
 		Started ();
 		PlayToTheEnd ();
@@ -297,9 +299,11 @@ public class OnlineTests : Play
 	{
 		Match ();
 		Started ();
+		Log ();
 		Tap ("GameScreenBack", "yes");
 		Wait (2);
 		Assert.Equal ("MenuScene", Engine.sceneName);
+		Assert.Single (Regex.Matches (Log (), "scene load final"));
 		Assert.Equal (1, Host.Web.accounts [0].lose);
 		Assert.False (Sent ("update_winner").GetBool ("status"));
 		Assert.Equal (1, new DataService ("Albastinit.db").getProfileDetails () [0].Loses);

@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		/// <summary>A server's answer: the HTTP status and the body.</summary>
 		public delegate (int status, string body) Handler (string path, Dictionary<string, string> fields, Dictionary<string, string> headers);
@@ -49,6 +49,11 @@ namespace UnityEngine
 
 		public bool isDone { get { return Time.frameCount >= readyFrame; } }
 		public Texture2D texture { get { return new Texture2D (1, 1); } }
+
+		/// <summary>Nothing native to release here: the answer is already in text and bytes.</summary>
+		public void Dispose ()
+		{
+		}
 
 		public WWW (string url) : this (url, (byte[])null, null)
 		{

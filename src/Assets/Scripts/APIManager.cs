@@ -623,11 +623,13 @@ public class APIManager : MonoBehaviour {
         if (!www.isDone || !string.IsNullOrEmpty(www.error))// isDone will false if no reponse comes for secific time
         {
 
-            ErrorHandling(www.error);// .error its an string(default) that gives you the info. whether there is error or not.
+            ErrorHandling(www.isDone ? www.error : "Request timed out");// .error its an string(default) that gives you the info. whether there is error or not.
+            www.Dispose();
             yield break;
 
         }
         response = www.text;// response -> will have all the data which is send by the API after calling it. 
+        www.Dispose();
         StopCoroutine(PostAPI());
 
         Debug.Log(" ==================\n" + response + "\n==================" + requestName);
@@ -1463,6 +1465,11 @@ public class APIManager : MonoBehaviour {
     public void ChangeSponserLogo()
     {
         
+        if (sponserImageUrl.Count == 0)
+        {
+            GameObject.FindObjectOfType<MenuScreenHandlerscene2>().LoadSponserLogo(string.Empty);
+            return;
+        }
         int sponserNumber=PlayerPrefs.GetInt("sponserValue1");
         if(sponserNumber>=sponserImageUrl.Count)
         { sponserNumber = 1; }

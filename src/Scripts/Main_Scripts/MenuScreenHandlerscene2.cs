@@ -425,7 +425,6 @@ public class MenuScreenHandlerscene2:MonoBehaviour
             UpdateDataInDBAndApi ("loses");
             FindObjectOfType<SFSManager> ().UpdateWinner (false);
            }
-            LoadNextScene ("MenuScene");
            FindObjectOfType<Connection> ().LeaveRoom ();
 
 		} else if (Globals.GameType == Globals.Tournament) {
