@@ -368,6 +368,18 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType
+	{
+		Repaint = 7,
+	}
+
+	/// <summary>The event OnGUI is handling: the host calls OnGUI once a frame, to draw.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event ();
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public enum NetworkReachability
 	{
 		NotReachable = 0,

@@ -11,8 +11,10 @@ public class SceneFade : MonoBehaviour {
 	void OnGUI(){
 
 		//fade in out
-		_alpha += fadeDir * fadeSpeed * Time.deltaTime;
-		_alpha = Mathf.Clamp01(_alpha);
+		if (Event.current.type == EventType.Repaint) {
+			_alpha += fadeDir * fadeSpeed * Time.deltaTime;
+			_alpha = Mathf.Clamp01(_alpha);
+		}
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, _alpha);
 		GUI.depth = drawDepth;
 		GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), fadeTexture);
