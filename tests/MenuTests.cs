@@ -28,7 +28,7 @@ public class MenuTests : Play
 		Shows ("playerName: \"MGENI\"", "\"MAZOEZI\"");
 		Tap ("AI");
 		Wait (3);
-		Shows ("Deckcards/", "\"Karata Sitaha\"");
+		Shows ("Deckcards/Child1: \"Karata Sitaha\"");
 	}
 
 	[Fact]
